@@ -1,0 +1,7 @@
+/// <summary>
+/// Gives an object a typed ID for dictionary lookup.
+/// </summary>
+public interface IIdentifiable <T_TYPE>
+{
+	T_TYPE getID();
+}

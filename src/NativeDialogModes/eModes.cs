@@ -1,0 +1,12 @@
+namespace NativeDialogModes
+{
+    /// <summary>
+    /// Native dialog display modes.
+    /// </summary>
+    public enum eModes
+    {
+        WEBVIEW_DIALOG_MODE = 0,
+
+        FAST_APP_SWITCH_SHARE_DIALOG
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The button a dialog was closed with.
+/// </summary>
+public enum Reaction
+{
+	CLOSE,
+	YES,
+	NO,
+	OK,
+}

@@ -1,0 +1,38 @@
+/// <summary>
+/// Sound effects; NONE is 0 and still gets passed to PlaySE for the guide tap.
+/// </summary>
+public enum SEList
+{
+	NONE = 0,
+	BUTTON_SELECT,
+	OPEN_WINDOW,
+	CLOSE_WINDOW,
+	OPEN_DOOR,
+	CLOSET,
+	DROP_KEY,
+	OPEN_BOLT,
+	BREAK_ICE,
+	NUMBER_INPUT,
+	LOCKED_DOOR,
+	OPEN_DRAWER,
+	OPEN_PANEL,
+	PASS_CLEAR,
+	PASS_ERROR,
+	WATTER_BOTTLE,
+	DOOR,
+	VIEW_PANEL,
+	BALL_SET,
+	CUSSION_UP,
+	CUSSION_DOWN,
+	CUT,
+	NO_GET_KEY,
+	ROTATE,
+	USED_CLENER,
+	WARTER_BOTTLE_USE,
+	LONG_TAP,
+	ESCAPE,
+	TAP,
+	WASH_STAND,
+	WASH_STAND_WATTER,
+	BOMB,
+}
