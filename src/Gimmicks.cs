@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
 using UnityEngine;
+using SaveData = SharedWisePreference;
 
 /// <summary>
 /// ギミックのインスタンスを保持・管理するクラス

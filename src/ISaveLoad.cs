@@ -1,3 +1,5 @@
+using SaveData = SharedWisePreference;
+
 /// <summary>
 /// Objects registered with SaveData are called to write and read their own sections.
 /// </summary>

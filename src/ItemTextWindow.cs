@@ -114,7 +114,8 @@ public class ItemTextWindow : UIWindow {
 		mTextWindow.open(
 			base.gameObject,
 			ResponseType.NONE,
-			textWindowLocator.position
+			textWindowLocator.position,
+			iText
 		);
 	}
 

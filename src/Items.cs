@@ -36,6 +36,10 @@ public class Items : XMLSingleton<Items>, ISaveLoad {
 		}
 	}
 
+	public static T GetResource<T>(string iStringID) where T : UnityEngine.Object { return Resources.Load<T>(RESOURCE_PATH_FORMAT + iStringID); }
+	public static T GetIconResource<T>(string iStringID) where T : UnityEngine.Object { return Resources.Load<T>(RESOURCE_PATH_FORMAT_ICON + iStringID); }
+	public static T GetWindowUIResource<T>(string iStringID) where T : UnityEngine.Object { return Resources.Load<T>(RESOURCE_PATH_FORMAT_WINDOW_UI + iStringID); }
+
 	public Item[] GetItems(){
 		return this.List;
 	}

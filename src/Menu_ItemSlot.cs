@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using SaveData = SharedWisePreference;
 
 /// <summary>
 /// Inventory bar of slotNum slots keyed 1..slotNum; holds the selected slot and saves each slot's

@@ -60,6 +60,9 @@ public class Menu_ItemWindow : BRMenu
 			break;
 		
 		// Panel
+		case PANEL_ID_BLUE:
+			tapped_Panel_Blue ();
+			break;
 		case PANEL_ID_RED:
 			tapped_Panel_Red ();
 			break;

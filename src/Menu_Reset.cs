@@ -1,4 +1,5 @@
 using UnityEngine;
+using SaveData = SharedWisePreference;
 
 /// <summary>
 /// Confirmation screen shown from the title menu before wiping progress; confirming resets save

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using SaveData = SharedWisePreference;
 
 /// <summary>
 /// Title menu: start, reset, tap-to-start, and a first-run asset download gate.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using BR;
+using SaveData = SharedWisePreference;
 
 /**
  * パネル式スイッチ

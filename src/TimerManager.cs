@@ -1,4 +1,5 @@
 using UnityEngine;
+using SaveData = SharedWisePreference;
 
 public class TimerManager : SingletonMonoBehaviour<TimerManager>, ISaveLoad
 {

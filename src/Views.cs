@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SaveData = SharedWisePreference;
 
 /// <summary>
 /// Holds all views, looks them up by numeric or string ID, and saves each view's previous view.

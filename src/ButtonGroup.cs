@@ -1,0 +1,68 @@
+using UnityEngine;
+
+/// <summary>
+/// Takes the taps of the TapBehaviours under it. A press (TapDown) is handed to
+/// OnButtonActionHandler once; the end of the press, by release (TapUp) or by sliding off
+/// (TapPressCancel), to OnTappedExit. Subclasses override the steps they react to; the defaults
+/// that have nothing else to do trace the tap in the log.
+/// </summary>
+public class ButtonGroup : MonoBehaviour
+{
+	public virtual void TapDown(TapBehaviour iTapBehaviour)
+	{
+		OnButtonActionHandler(iTapBehaviour);
+	}
+
+	/// <summary>
+	/// Each frame the press stays on the button.
+	/// </summary>
+	public virtual void TapPress(TapBehaviour iTapBehaviour)
+	{
+		Debug.Log(name + " TapPress " + iTapBehaviour.name);
+	}
+
+	public virtual void TapUp(TapBehaviour iTapBehaviour)
+	{
+		OnTappedExit(iTapBehaviour);
+	}
+
+	/// <summary>
+	/// The finger came up still over the button.
+	/// </summary>
+	public virtual void Tapped(TapBehaviour iTapBehaviour)
+	{
+		Debug.Log(name + " Tapped " + iTapBehaviour.name);
+	}
+
+	/// <summary>
+	/// The finger slid off the button: the press ends as on a release.
+	/// </summary>
+	public virtual void TapPressCancel(TapBehaviour iTapBehaviour)
+	{
+		OnTappedExit(iTapBehaviour);
+	}
+
+	/// <summary>
+	/// The end of a press.
+	/// </summary>
+	public virtual void OnTappedExit(TapBehaviour iTapBehaviour)
+	{
+		Debug.Log(name + " TappedExit " + iTapBehaviour.name);
+	}
+
+	/// <summary>
+	/// The start of a press on one of the group's buttons.
+	/// </summary>
+	public virtual void OnButtonActionHandler(TapBehaviour iTapBehaviour)
+	{
+		Debug.Log(name + " ButtonAction " + iTapBehaviour.name);
+	}
+
+	/// <summary>
+	/// Taps only arrive through the TouchHandler, so a group makes sure one runs.
+	/// </summary>
+	protected virtual void Awake()
+	{
+		SingletonMonoBehaviour<TouchHandler>.GetInstance();
+	}
+}

@@ -1,0 +1,29 @@
+// Part of the Unity engine stand-in: the application (levels, data path, quit, URLs, language, platform).
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Application
+	{
+		internal static string sLoadedLevelName = "";
+
+		public static string loadedLevelName => sLoadedLevelName;
+		public static RuntimePlatform platform => RuntimePlatform.Android;
+		public static bool isEditor => false;
+		public static bool isPlaying => true;
+		public static SystemLanguage systemLanguage => EngineHost.Language;
+		public static string persistentDataPath { get { Directory.CreateDirectory(EngineHost.PersistentDataPath); return EngineHost.PersistentDataPath; } }
+
+		/// <summary>Loads the level at the end of the frame (see EngineHost.OnLoadLevel).</summary>
+		public static void LoadLevel(string iName) { EngineCore.sPendingLevel = iName; }
+
+		/// <summary>Sends OnApplicationQuit to every script in the scene.</summary>
+		public static void Quit() => EngineCore.broadcast("OnApplicationQuit");
+
+		public static void OpenURL(string iUrl)
+		{
+			EngineHost.OpenedUrls.Add(iUrl);
+			Debug.Log("OpenURL: " + iUrl);
+		}
+	}
+}

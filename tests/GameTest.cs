@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Base of every test: a fresh engine and an empty save folder, as a first run of the program.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly string mDataPath = Path.Combine(Path.GetTempPath(), "escape-test-" + Guid.NewGuid().ToString("N"));
+
+	protected GameTest()
+	{
+		EngineHost.Reset();
+		EngineHost.PersistentDataPath = mDataPath;
+	}
+
+	/// <summary>
+	/// A script's exception or logged error fails the test; the engine itself only logs them.
+	/// </summary>
+	public void Dispose()
+	{
+		string[] lErrors = EngineHost.Errors.ToArray();
+		EngineHost.Reset();
+		if (Directory.Exists(mDataPath)) {
+			Directory.Delete(mDataPath, true);
+		}
+		Assert.Empty(lErrors);
+	}
+
+	/// <summary>
+	/// Fills a menu prefab the way its inspector does: one transition animation with a clip of the given length.
+	/// </summary>
+	protected static T transitionMenu<T>(string iPath, float iLength) where T : BRTransitionMenu
+	{
+		T lMenu = Resources.Load<T>(iPath);
+		Animation lAnimation = lMenu.gameObject.AddComponent<Animation>();
+		AnimationClip lClip = new AnimationClip();
+		lClip.name = "Transition";
+		lClip.length = iLength;
+		lAnimation.AddClip(lClip, lClip.name);
+		lMenu.transitions = new Animation[] { lAnimation };
+		return lMenu;
+	}
+
+	/// <summary>
+	/// Taps the screen where the object is seen through the main camera.
+	/// </summary>
+	protected static void tap(GameObject iObject)
+	{
+		Vector3 lScreen = Camera.main.WorldToScreenPoint(iObject.transform.position);
+		EngineHost.Tap(new Vector2(lScreen.x, lScreen.y));
+	}
+}
