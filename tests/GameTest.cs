@@ -45,13 +45,4 @@ public abstract class GameTest : IDisposable
 		lMenu.transitions = new Animation[] { lAnimation };
 		return lMenu;
 	}
-
-	/// <summary>
-	/// Taps the screen where the object is seen through the main camera.
-	/// </summary>
-	protected static void tap(GameObject iObject)
-	{
-		Vector3 lScreen = Camera.main.WorldToScreenPoint(iObject.transform.position);
-		EngineHost.Tap(new Vector2(lScreen.x, lScreen.y));
-	}
 }
