@@ -16,6 +16,8 @@ public class MainScene
 	public Func<Gimmick[]> gimmicks = () => new Gimmick[0];
 	public int slotNum = 6;
 	public int startView = WALL_1;
+	/// <summary>The names and tags whose quick presses TouchViewController counts.</summary>
+	public string[] checkObj = new string[0];
 
 	public ViewerManager viewerManager;
 	public Menu_ItemSlot itemSlot;
@@ -127,6 +129,7 @@ public class MainScene
 		TouchViewController lTouchView = child(root, "TouchViewController", Vector3.zero).AddComponent<TouchViewController>();
 		lTouchView.rotateCount = 5;
 		lTouchView.rotateTime = 1;
+		lTouchView.checkObj = checkObj;
 
 		child(root, "Views", Vector3.zero).AddComponent<Views>().List = views();
 		child(root, "Items", Vector3.zero).AddComponent<Items>().List = items();
