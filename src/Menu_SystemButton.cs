@@ -25,6 +25,7 @@ public class Menu_SystemButton : BRMenu
 			return;
 		}
 		if (iButton.name == openButton.name) {
+			mAnimationing = true;
 			if (mIsOpen) {
 				close ();
 			} else {
@@ -67,8 +68,11 @@ public class Menu_SystemButton : BRMenu
 	
 	private void onFinishOpenCloseAnimation ()
 	{
+		// iTween calls this once per button; only the first one ends the slide and flips mIsOpen.
+		if (!mAnimationing) {
+			return;
+		}
 		mAnimationing = false;
-		// iTween calls this once per button, so mIsOpen flips once for each button that finishes.
 		mIsOpen = !mIsOpen;
 	}
 	

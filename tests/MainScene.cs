@@ -124,7 +124,7 @@ public class MainScene
 		GameObject lCamera = child(root, "Main Camera", new Vector3(0, 0, -1000));
 		lCamera.tag = "MainCamera";
 		lCamera.AddComponent<Camera>();
-		TouchViewController lTouchView = child(root, "TouchViewController", Vector3.zero).AddComponent<TouchViewController>();
+		TouchViewController lTouchView = new GameObject("TouchViewController").AddComponent<TouchViewController>(); // a root: it keeps itself across loads
 		lTouchView.rotateCount = 5;
 		lTouchView.rotateTime = 1;
 
