@@ -124,7 +124,10 @@ public class MainScene
 		GameObject lCamera = child(root, "Main Camera", new Vector3(0, 0, -1000));
 		lCamera.tag = "MainCamera";
 		lCamera.AddComponent<Camera>();
-		TouchViewController lTouchView = child(root, "TouchViewController", Vector3.zero).AddComponent<TouchViewController>();
+		// A root of its own: it keeps itself with DontDestroyOnLoad, which keeps the whole tree it is in.
+		GameObject lTouchObject = new GameObject("TouchViewController");
+		lTouchObject.SetActive(false);
+		TouchViewController lTouchView = lTouchObject.AddComponent<TouchViewController>();
 		lTouchView.rotateCount = 5;
 		lTouchView.rotateTime = 1;
 
@@ -152,6 +155,7 @@ public class MainScene
 
 		child(root, "Scene_Main", Vector3.zero).AddComponent<Scene_Main>();
 		root.SetActive(true);
+		lTouchObject.SetActive(true);
 		EngineHost.Frame();
 		return this;
 	}
