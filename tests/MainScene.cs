@@ -124,7 +124,10 @@ public class MainScene
 		GameObject lCamera = child(root, "Main Camera", new Vector3(0, 0, -1000));
 		lCamera.tag = "MainCamera";
 		lCamera.AddComponent<Camera>();
-		TouchViewController lTouchView = child(root, "TouchViewController", Vector3.zero).AddComponent<TouchViewController>();
+		// A root of its own, as in the scene file: it keeps its object through scene loads, which would keep a parent too.
+		GameObject lTouchRoot = new GameObject("TouchViewController");
+		lTouchRoot.SetActive(false);
+		TouchViewController lTouchView = lTouchRoot.AddComponent<TouchViewController>();
 		lTouchView.rotateCount = 5;
 		lTouchView.rotateTime = 1;
 
@@ -151,6 +154,7 @@ public class MainScene
 		viewerManager.mainViewer = lMain;
 
 		child(root, "Scene_Main", Vector3.zero).AddComponent<Scene_Main>();
+		lTouchRoot.SetActive(true);
 		root.SetActive(true);
 		EngineHost.Frame();
 		return this;

@@ -1,0 +1,242 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 16 (counters, rotation, long press, timers), 17 (gimmicks that react to other gimmicks) and 18 (light and
+/// curtain), each in the first wall's view prefab and driven by taps through the touch input.
+/// </summary>
+public class ReactingGimmicksTest : GameTest
+{
+	private readonly MainScene mScene;
+
+	public ReactingGimmicksTest()
+	{
+		mScene = new MainScene();
+	}
+
+	private void ids(int iCount)
+	{
+		mScene.gimmicks = () => { Gimmick[] l = new Gimmick[iCount]; for (int i = 0; i < iCount; i++) l[i] = MainScene.gimmick(i + 1); return l; };
+	}
+
+	private static T add<T>(int iID, float iX, float iY) where T : GimmickController_Base
+	{
+		return MainScene.addGimmick<T>("Wall_1", "G" + iID, iID, new Vector3(iX, iY, 0));
+	}
+
+	private static Gimmick g(int iID)
+	{
+		return Gimmicks.GetInstance().GetGimmick(iID);
+	}
+
+	/// <summary>The gimmick object of that ID in the view now shown (also when hidden); null when gone.</summary>
+	private GameObject obj(int iID)
+	{
+		Transform l = mScene.viewerManager.getFrontViewer().getCurrentView().transform.Find("G" + iID);
+		return l ? l.gameObject : null;
+	}
+
+	private void tap(int iID, int iTimes = 1)
+	{
+		for (int i = 0; i < iTimes; i++) {
+			MainScene.tap(obj(iID));
+		}
+	}
+
+	private void hold(int iID, float iSeconds)
+	{
+		EngineHost.TouchDown(MainScene.screen(obj(iID)));
+		EngineHost.Run(iSeconds);
+		EngineHost.TouchUp();
+		EngineHost.Frame();
+	}
+
+	/// <summary>A one-shot mover: the button whose tap finishes its own gimmick.</summary>
+	private static Gimmick_Move button(int iID, float iX, float iY)
+	{
+		Gimmick_Move l = add<Gimmick_Move>(iID, iX, iY);
+		l.loopFlg = false;
+		l.startPoint = l.movePoint = l.transform.localPosition;
+		return l;
+	}
+
+	private static Sprite[] sprites(int iCount)
+	{
+		Sprite[] l = new Sprite[iCount];
+		for (int i = 0; i < iCount; i++) l[i] = Resources.Load<Sprite>("Numbers/" + i);
+		return l;
+	}
+
+	/// <summary>Leaves MAIN the way the game does (saved), and loads it again.</summary>
+	private void reloadMain()
+	{
+		SceneManager.GetInstance().changeScene(Scene.MAIN);
+		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedLevels.Count > 0, 5));
+		EngineHost.LoadedLevels.Clear();
+		mScene.build();
+	}
+
+	/// <summary>To the right wall and back, so the first wall's view is made again.</summary>
+	private static void comeBack()
+	{
+		MainScene.flick(-300, 0);
+		EngineHost.Run(1);
+		MainScene.flick(300, 0);
+		EngineHost.Run(1);
+	}
+
+	private static int count(string iClip)
+	{
+		return EngineHost.AudioLog.FindAll(s => s == iClip).Count;
+	}
+
+	[Fact]
+	public void countersRotationLongPressTimers()
+	{
+		// 1 lock (unfinished), 2/3 up/down, 4 counter, 5 dial, 6 long press with steps 7 and 8, 9 timer.
+		ids(9);
+		button(2, -200, 300);
+		button(3, -200, 150);
+		Gimmick_checkTapCount lCount = add<Gimmick_checkTapCount>(4, -200, 0);
+		lCount.pareGimmickId = new[] { 1 };
+		lCount.upGimmickId = 2;
+		lCount.downGimmickId = 3;
+		lCount.checkCountNum = 2;
+		lCount.mSpriteNumber = sprites(4);
+		lCount.mSpriteRenderer = lCount.gameObject.AddComponent<SpriteRenderer>();
+		Gimmick_Rotate_Input lDial = add<Gimmick_Rotate_Input>(5, 0, 300);
+		lDial.rotateValue = 90;
+		lDial.CheckTapCount = 2;
+		lDial.pareGimmickId = new[] { 1 };
+		lDial.CompGimmickNumber = 1;
+		lDial.changeViewSE = SEList.ROTATE;
+		Gimmick_Long lLong = add<Gimmick_Long>(6, 200, 300);
+		lLong.checkTimer = 0.5f;
+		lLong.checkCount = 3;
+		lLong.checkGimmickId = new[] { 7, 8 };
+		lLong.mGimick = new GimmickController_Base[2];
+		for (int i = 0; i < 2; i++) {
+			Gimmick_Model_CheckGimmickOn lStep = add<Gimmick_Model_CheckGimmickOn>(7 + i, 150 + 100 * i, 150);
+			lStep.keyGimmickID = new[] { 7 + i };
+			lLong.mGimick[i] = lStep;
+		}
+		Gimmick_WaitTimer lTimer = add<Gimmick_WaitTimer>(9, 200, 0);
+		lTimer.checkGimmickID = new[] { 4, 5, 6 };
+		lTimer.checkTimer = 1;
+		lTimer.SE = SEList.OPEN_DOOR;
+		mScene.build();
+
+		tap(2, 3);
+		tap(3);
+		Assert.True(g(4).isFinish());
+		Assert.Equal("2", obj(4).GetComponent<SpriteRenderer>().sprite.name);
+		Assert.False(g(2).isFinish());
+
+		tap(5, 2);
+		Assert.True(g(5).isFinish());
+		Assert.Equal(180f, obj(5).transform.localEulerAngles.z, 2);
+		Assert.Equal(2, count("ROTATE"));
+
+		Assert.False(obj(7).activeSelf);
+		hold(6, 1.2f);
+		Assert.True(g(6).isFinish() && obj(7).activeSelf && obj(8).activeSelf);
+
+		EngineHost.Run(0.6f);
+		Assert.False(g(9).isFinish());
+		EngineHost.Run(0.4f);
+		Assert.True(g(9).isFinish());
+		Assert.Contains("OPEN_DOOR", EngineHost.AudioLog);
+	}
+
+	[Fact]
+	public void reactingGimmicks()
+	{
+		// 1 and 2 keys; 3 goes with 1, 4 shows with 1 and 2, 5 breaks with 1 and 2, 6 goes with the Key item, 7 gives it.
+		ids(7);
+		button(1, -200, 300);
+		button(2, 0, 300);
+		add<Gimmick_Model_CheckGimmick>(3, 200, 300).keyGimmickID = 1;
+		add<Gimmick_Model_CheckGimmickOn>(4, -200, 150).keyGimmickID = new[] { 1, 2 };
+		Gimmick_Destroy_CheckGimmick lBreak = add<Gimmick_Destroy_CheckGimmick>(5, 0, 150);
+		lBreak.checkGimmickID = new[] { 1, 2 };
+		lBreak.adDestroyObj = new[] { MainScene.child(MainScene.viewPrefab("Wall_1"), "G50", Vector3.zero) };
+		lBreak.destroySe = SEList.BREAK_ICE;
+		add<Gimmick_Model_CheckItem>(6, 200, 150).keyItemID = 11;
+		add<Gimmick_GetItem>(7, -200, 0).getItemID = 11;
+		mScene.build();
+		Assert.False(obj(4).activeSelf);
+
+		tap(1);
+		Assert.Null(obj(3));
+		Assert.False(obj(4).activeSelf);
+		Assert.NotNull(obj(5));
+		tap(2);
+		Assert.True(obj(4).activeSelf);
+		Assert.Null(obj(5));
+		Assert.Null(obj(50));
+		Assert.True(g(5).isFinish());
+		Assert.Equal(1, count("BREAK_ICE"));
+		tap(7);
+		Assert.Null(obj(6));
+		Assert.Equal("Key", mScene.itemSlot.getItemSlot(1).getItem().getStringID());
+
+		reloadMain();
+		Assert.True(obj(4).activeSelf);
+		Assert.True(obj(3) == null && obj(5) == null && obj(50) == null && obj(6) == null && obj(7) == null);
+		Assert.Equal(1, count("BREAK_ICE"));
+	}
+
+	/// <summary>The light and the curtain's gimmick choose one of four room looks, kept by a scene object.</summary>
+	private GameObject[] brightness(int iCurtainID)
+	{
+		GameObject lRoot = new GameObject("Brightness");
+		lRoot.SetActive(false);
+		BrightnessManager lManager = lRoot.AddComponent<BrightnessManager>();
+		lManager.curtainGimmickID = iCurtainID;
+		lManager.brightnessObjects = new GameObject[4];
+		for (int i = 0; i < 4; i++) lManager.brightnessObjects[i] = MainScene.child(lRoot, ((BrightnessState)i).ToString(), Vector3.zero);
+		lRoot.SetActive(true);
+		return lManager.brightnessObjects;
+	}
+
+	private static void shown(GameObject[] iLooks, BrightnessState iState)
+	{
+		for (int i = 0; i < 4; i++) Assert.Equal(i == (int)iState, iLooks[i].activeSelf);
+	}
+
+	[Fact]
+	public void lightAndCurtain()
+	{
+		// 1 light button, 2 curtain (used with Wrap), 3 gives Wrap.
+		ids(3);
+		Gimmick_LightButton lLight = add<Gimmick_LightButton>(1, -200, 300);
+		lLight.openObject = MainScene.child(lLight.gameObject, "On", Vector3.zero);
+		lLight.closeObject = MainScene.child(lLight.gameObject, "Off", Vector3.zero);
+		lLight.openSE = SEList.TAP;
+		add<Gimmick_BrightnessCurtain>(2, 0, 300).useItemID = 1;
+		add<Gimmick_GetItem>(3, 200, 300).getItemID = 1;
+		GameObject[] lLooks = brightness(2);
+		mScene.build();
+		shown(lLooks, BrightnessState.LIGHT_OFF_CURTAIN_OFF);
+
+		tap(1);
+		shown(lLooks, BrightnessState.LIGHT_ON_CURTAIN_OFF);
+		Assert.Contains("TAP", EngineHost.AudioLog);
+		tap(3);
+		MainScene.flick(0, -300);
+		EngineHost.Run(1);
+		MainScene.tap(mScene.itemSlot.itemSlotsRoot.GetChild(0).Find("Icon").gameObject);
+		tap(2);
+		Assert.True(g(2).isFinish());
+		Assert.Null(obj(2));
+		Assert.Null(mScene.itemSlot.getItemSlot(1).getItem());
+		shown(lLooks, BrightnessState.LIGHT_ON_CURTAIN_ON);
+
+		comeBack();
+		Assert.True(obj(1).transform.Find("On").gameObject.activeSelf);
+		Assert.False(obj(1).transform.Find("Off").gameObject.activeSelf);
+		tap(1);
+		shown(lLooks, BrightnessState.LIGHT_OFF_CURTAIN_ON);
+	}
+}
