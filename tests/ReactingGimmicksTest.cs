@@ -49,7 +49,7 @@ public class ReactingGimmicksTest : GameTest
 		EngineHost.TouchDown(MainScene.screen(obj(iID)));
 		EngineHost.Run(iSeconds);
 		EngineHost.TouchUp();
-		EngineHost.Frame();
+		EngineHost.Run(2 * EngineHost.FrameTime);
 	}
 
 	/// <summary>A one-shot mover: the button whose tap finishes its own gimmick.</summary>
@@ -238,5 +238,149 @@ public class ReactingGimmicksTest : GameTest
 		Assert.False(obj(1).transform.Find("Off").gameObject.activeSelf);
 		tap(1);
 		shown(lLooks, BrightnessState.LIGHT_OFF_CURTAIN_ON);
+	}
+
+	private string sprite(int iID)
+	{
+		return obj(iID).GetComponent<SpriteRenderer>().sprite.name;
+	}
+
+	[Fact]
+	public void counterAndDialWrapAndLockWithTheirGimmicks()
+	{
+		// 1 freezes both, 2/3 up/down, 4 counter (0..2, right at 2), 5 dial (120 degrees, right at 1), 6 keeps the dial.
+		ids(6);
+		button(1, 200, 0);
+		button(2, -200, 300);
+		button(3, -200, 150);
+		button(6, 200, -150);
+		Gimmick_checkTapCount lCount = add<Gimmick_checkTapCount>(4, -200, 0);
+		lCount.pareGimmickId = new[] { 1 };
+		lCount.upGimmickId = 2;
+		lCount.downGimmickId = 3;
+		lCount.checkCountNum = 2;
+		lCount.mSpriteNumber = sprites(3);
+		lCount.mSpriteRenderer = lCount.gameObject.AddComponent<SpriteRenderer>();
+		Gimmick_Rotate_Input lDial = add<Gimmick_Rotate_Input>(5, 0, 300);
+		lDial.rotateValue = 120;
+		lDial.CheckTapCount = 1;
+		lDial.pareGimmickId = new[] { 1 };
+		lDial.CompGimmickNumber = 6;
+		mScene.build();
+
+		tap(3);
+		Assert.True(g(4).isFinish() && sprite(4) == "2");
+		tap(2);
+		Assert.True(!g(4).isFinish() && sprite(4) == "0");
+		tap(5, 2);
+		Assert.False(g(5).isFinish());
+		tap(5, 2);
+		Assert.True(g(5).isFinish());
+		Assert.Equal(240f, obj(5).transform.localEulerAngles.z, 2);
+		tap(3);
+		tap(3);
+		comeBack();
+		Assert.False(g(4).isFinish() || g(5).isFinish());
+
+		tap(2, 2);
+		tap(5);
+		tap(6);
+		tap(5);
+		Assert.True(g(4).isFinish() && g(5).isFinish());
+		tap(1);
+		tap(3);
+		tap(5);
+		Assert.True(g(4).isFinish() && sprite(4) == "2");
+		Assert.Equal(120f, obj(5).transform.localEulerAngles.z, 2);
+		comeBack();
+		Assert.True(g(4).isFinish() && g(5).isFinish());
+	}
+
+	[Fact]
+	public void longPressLetGoEarlyAndTimerLeftBehind()
+	{
+		// 1 long press (0.5 s steps, 3 steps) lighting 2 and 3; 4 finishes a second after 1.
+		ids(4);
+		Gimmick_Long lLong = add<Gimmick_Long>(1, 0, 300);
+		lLong.checkTimer = 0.5f;
+		lLong.checkCount = 3;
+		lLong.checkGimmickId = new[] { 2, 3 };
+		lLong.mGimick = new GimmickController_Base[] { add<Gimmick_Model_CheckGimmickOn>(2, -200, 0), add<Gimmick_Model_CheckGimmickOn>(3, 200, 0) };
+		((Gimmick_Model_CheckGimmickOn)lLong.mGimick[0]).keyGimmickID = new[] { 2 };
+		((Gimmick_Model_CheckGimmickOn)lLong.mGimick[1]).keyGimmickID = new[] { 3 };
+		Gimmick_WaitTimer lTimer = add<Gimmick_WaitTimer>(4, 200, 300);
+		lTimer.checkGimmickID = new[] { 1 };
+		lTimer.checkTimer = 1;
+		lTimer.SE = SEList.OPEN_DOOR;
+		mScene.build();
+
+		hold(1, 0.7f);
+		Assert.False(g(1).isFinish() || g(2).isFinish() || obj(3).activeSelf);
+		EngineHost.TouchDown(MainScene.screen(obj(1)));
+		EngineHost.Run(0.7f);
+		Assert.True(obj(2).activeSelf && obj(3).activeSelf);
+		EngineHost.TouchMove(new Vector2(320, 100));
+		EngineHost.Run(1);
+		EngineHost.TouchUp();
+		EngineHost.Run(0.1f);
+		Assert.False(g(1).isFinish() || obj(2).activeSelf || obj(3).activeSelf);
+
+		hold(1, 1.2f);
+		Assert.True(g(1).isFinish() && obj(2).activeSelf && obj(3).activeSelf);
+		MainScene.flick(-300, 0);
+		Assert.True(g(4).isFinish());
+		Assert.DoesNotContain("OPEN_DOOR", EngineHost.AudioLog);
+	}
+
+	[Fact]
+	public void moversAndHint()
+	{
+		// 1 moves at once and back, 2 glides there and back, 3 moves once for good, 4 shows its hint for a second.
+		ids(4);
+		Gimmick_Move[] lMovers = { add<Gimmick_Move>(1, -200, 300), add<Gimmick_Move>(2, 0, 300), button(3, 200, 300) };
+		lMovers[1].quickMove = false;
+		foreach (Gimmick_Move l in lMovers) {
+			l.startPoint = l.transform.localPosition;
+			l.movePoint = l.startPoint + new Vector3(0, -200, 0);
+			l.MoveSe = SEList.CUSSION_UP;
+			l.ResetSe = SEList.CUSSION_DOWN;
+		}
+		Gimmick_hint lHint = add<Gimmick_hint>(4, 0, -100);
+		lHint.mSpriterenderer = lHint.gameObject.AddComponent<SpriteRenderer>();
+		lHint.time = 1;
+		lHint.changeViewSE = SEList.TAP;
+		mScene.build();
+
+		tap(1);
+		Assert.Equal(100f, obj(1).transform.localPosition.y);
+		tap(1);
+		Assert.Equal(300f, obj(1).transform.localPosition.y);
+		Assert.Equal(new[] { "CUSSION_UP", "CUSSION_DOWN" }, EngineHost.AudioLog.FindAll(s => s.StartsWith("CUSSION")));
+		tap(2);
+		EngineHost.Run(0.2f);
+		Assert.InRange(obj(2).transform.localPosition.y, 150f, 280f);
+		tap(2);
+		EngineHost.Run(0.3f);
+		Assert.Equal(100f, obj(2).transform.localPosition.y, 1);
+		tap(2);
+		EngineHost.Run(0.6f);
+		Assert.Equal(300f, obj(2).transform.localPosition.y, 1);
+		tap(3);
+		tap(3);
+		Assert.Equal(100f, obj(3).transform.localPosition.y);
+
+		tap(4);
+		EngineHost.Run(1);
+		Assert.Equal(1f, obj(4).GetComponent<SpriteRenderer>().color.a, 1);
+		tap(4);
+		EngineHost.Run(1.9f);
+		Assert.True(obj(4).GetComponent<SpriteRenderer>().color.a <= 0.1f);
+		Assert.Equal(1, count("TAP"));
+		tap(4);
+		Assert.Equal(2, count("TAP"));
+
+		reloadMain();
+		Assert.Equal(100f, obj(3).transform.localPosition.y);
+		Assert.Equal(300f, obj(1).transform.localPosition.y);
 	}
 }
