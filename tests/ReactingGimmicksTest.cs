@@ -44,6 +44,7 @@ public class ReactingGimmicksTest : GameTest
 		}
 	}
 
+	/// <summary>A press held on the gimmick; the release reaches the touch handler two frames after the finger lifts.</summary>
 	private void hold(int iID, float iSeconds)
 	{
 		EngineHost.TouchDown(MainScene.screen(obj(iID)));
@@ -69,15 +70,16 @@ public class ReactingGimmicksTest : GameTest
 	}
 
 	/// <summary>Leaves MAIN the way the game does (saved), and loads it again.</summary>
-	private void reloadMain()
+	private void reloadMain(Action iMore = null)
 	{
 		SceneManager.GetInstance().changeScene(Scene.MAIN);
 		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedLevels.Count > 0, 5));
 		EngineHost.LoadedLevels.Clear();
+		if (iMore != null) iMore();
 		mScene.build();
 	}
 
-	/// <summary>To the right wall and back, so the first wall's view is made again.</summary>
+	/// <summary>To the neighbour wall and back, so the first wall's view is made again.</summary>
 	private static void comeBack()
 	{
 		MainScene.flick(-300, 0);
@@ -205,28 +207,43 @@ public class ReactingGimmicksTest : GameTest
 		for (int i = 0; i < 4; i++) Assert.Equal(i == (int)iState, iLooks[i].activeSelf);
 	}
 
-	[Fact]
-	public void lightAndCurtain()
+	/// <summary>1 light button, 2 curtain (used with Wrap), 3 gives Wrap, 4 gives Wrap_set; the room's looks.</summary>
+	private GameObject[] lightRoom()
 	{
-		// 1 light button, 2 curtain (used with Wrap), 3 gives Wrap.
-		ids(3);
+		ids(4);
 		Gimmick_LightButton lLight = add<Gimmick_LightButton>(1, -200, 300);
 		lLight.openObject = MainScene.child(lLight.gameObject, "On", Vector3.zero);
 		lLight.closeObject = MainScene.child(lLight.gameObject, "Off", Vector3.zero);
 		lLight.openSE = SEList.TAP;
-		add<Gimmick_BrightnessCurtain>(2, 0, 300).useItemID = 1;
+		Gimmick_BrightnessCurtain lCurtain = add<Gimmick_BrightnessCurtain>(2, 0, 300);
+		lCurtain.useItemID = 1;
+		lCurtain.unUsedItemSE = SEList.NO_GET_KEY;
 		add<Gimmick_GetItem>(3, 200, 300).getItemID = 1;
+		add<Gimmick_GetItem>(4, 200, 150).getItemID = 2;
 		GameObject[] lLooks = brightness(2);
 		mScene.build();
+		return lLooks;
+	}
+
+	/// <summary>Takes the item of that gimmick, closes its window and selects it in the bar.</summary>
+	private void pickAndSelect(int iID, int iSlot)
+	{
+		tap(iID);
+		MainScene.flick(0, -300);
+		EngineHost.Run(1);
+		MainScene.tap(mScene.itemSlot.getItemSlot(iSlot).transform.Find("Icon").gameObject);
+	}
+
+	[Fact]
+	public void lightAndCurtain()
+	{
+		GameObject[] lLooks = lightRoom();
 		shown(lLooks, BrightnessState.LIGHT_OFF_CURTAIN_OFF);
 
 		tap(1);
 		shown(lLooks, BrightnessState.LIGHT_ON_CURTAIN_OFF);
 		Assert.Contains("TAP", EngineHost.AudioLog);
-		tap(3);
-		MainScene.flick(0, -300);
-		EngineHost.Run(1);
-		MainScene.tap(mScene.itemSlot.itemSlotsRoot.GetChild(0).Find("Icon").gameObject);
+		pickAndSelect(3, 1);
 		tap(2);
 		Assert.True(g(2).isFinish());
 		Assert.Null(obj(2));
@@ -238,6 +255,26 @@ public class ReactingGimmicksTest : GameTest
 		Assert.False(obj(1).transform.Find("Off").gameObject.activeSelf);
 		tap(1);
 		shown(lLooks, BrightnessState.LIGHT_OFF_CURTAIN_ON);
+	}
+
+	[Fact]
+	public void curtainStaysWithoutItsItemAndIsKeptAcrossLoads()
+	{
+		GameObject[] lLooks = lightRoom();
+		tap(2);
+		pickAndSelect(4, 1);
+		tap(2);
+		Assert.Equal(2, count("NO_GET_KEY"));
+		Assert.NotNull(obj(2));
+		Assert.Equal("Wrap_set", mScene.itemSlot.getItemSlot(1).getItem().getStringID());
+		shown(lLooks, BrightnessState.LIGHT_OFF_CURTAIN_OFF);
+
+		pickAndSelect(3, 2);
+		tap(2);
+		tap(1);
+		reloadMain(() => lLooks = brightness(2));
+		shown(lLooks, BrightnessState.LIGHT_OFF_CURTAIN_ON);
+		Assert.Null(obj(2));
 	}
 
 	private string sprite(int iID)
