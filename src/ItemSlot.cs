@@ -61,10 +61,16 @@ public class ItemSlot : MonoBehaviour,IIdentifiable<int> {
 	
 	// メソッド : 管理アイテムを削除する
 	public void removeItem(){
-		// Removing counts as one use of the item before the icon is destroyed; mIcon must be set
-		// here.
+		removeItem(true);
+	}
+
+	/// <summary>
+	/// Removing counts as one use of the item before the icon is destroyed, unless the item only
+	/// moves to another slot; mIcon must be set here.
+	/// </summary>
+	public void removeItem(bool iIsUse){
 		Item mItem = this.getItem();
-		if(mItem != null){
+		if(iIsUse && mItem != null){
 			mItem.use();
 		}
 		

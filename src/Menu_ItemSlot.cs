@@ -276,7 +276,7 @@ public class Menu_ItemSlot : BRMenu, ISaveLoad
 		for (int i = _removedSlot.getID (); i < mItemSlotDictionary.Count; i++) {
 			if (mItemSlotDictionary [i + 1].getItem () != null) {
 				mItemSlotDictionary [i].setItem (mItemSlotDictionary [(i + 1)].getItem ());
-				mItemSlotDictionary [(i + 1)].removeItem ();
+				mItemSlotDictionary [(i + 1)].removeItem (false);
 			}
 		}
 	
@@ -291,7 +291,7 @@ public class Menu_ItemSlot : BRMenu, ISaveLoad
 			if (mItemSlotDictionary [i].getItem () == null 
 			    && mItemSlotDictionary [(i + 1)].getItem () != null) {
 				mItemSlotDictionary [i].setItem (mItemSlotDictionary [(i + 1)].getItem ());
-				mItemSlotDictionary [(i + 1)].removeItem ();
+				mItemSlotDictionary [(i + 1)].removeItem (false);
 			}
 		}
 	}
