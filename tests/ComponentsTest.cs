@@ -46,7 +46,7 @@ public class ComponentsTest : GameTest
 	public void scrollList()
 	{
 		ScrollList lList = null;
-		ServicesTest.scene(r => {
+		scene(r => {
 			lList = child(r, "ScrollList").AddComponent<ScrollList>();
 			lList.listRoot = child(lList.gameObject, "List");
 			lList.scrollList = new[] { child(lList.listRoot, "1").transform, child(lList.listRoot, "2").transform, child(lList.listRoot, "3").transform };
@@ -82,7 +82,7 @@ public class ComponentsTest : GameTest
 	public void aspectUtility()
 	{
 		Camera lTall = null, lWide = null;
-		ServicesTest.scene(r => {
+		scene(r => {
 			lTall = child(r, "Tall").AddComponent<Camera>();
 			lTall.gameObject.AddComponent<AspectUtility>();
 			lWide = child(r, "Wide").AddComponent<Camera>();
@@ -105,7 +105,7 @@ public class ComponentsTest : GameTest
 	{
 		Handler lOuter = null, lInner = null;
 		GameObject lPart = null, lLoose = null;
-		ServicesTest.scene(r => {
+		scene(r => {
 			lOuter = child(r, "Outer").AddComponent<Handler>();
 			lInner = child(lOuter.gameObject, "Inner").AddComponent<Handler>();
 			lPart = child(lInner.gameObject, "Part");
@@ -129,7 +129,7 @@ public class ComponentsTest : GameTest
 	{
 		GameObject lAnimated = null, lAnimator = null, lParticles = null, lEmpty = null;
 		ParticleSystem lSystem = null;
-		ServicesTest.scene(r => {
+		scene(r => {
 			lAnimated = child(r, "Animated");
 			AnimationClip lClip = new AnimationClip();
 			lClip.name = "Burst";
@@ -162,7 +162,7 @@ public class ComponentsTest : GameTest
 	{
 		TextBoxController lController = null;
 		TextMesh lDebug = null;
-		ServicesTest.scene(r => {
+		scene(r => {
 			GameObject lDebugObject = child(r, "TestDebugText");
 			lDebug = lDebugObject.AddComponent<TextMesh>();
 			lDebugObject.AddComponent<TestDebugText>().textMesh = lDebug;
@@ -189,7 +189,7 @@ public class ComponentsTest : GameTest
 	{
 		Menu lMenu = null;
 		Dictionary<string, GameObject> lButtons = new Dictionary<string, GameObject>();
-		ServicesTest.scene(r => {
+		scene(r => {
 			lMenu = child(r, "Menu").AddComponent<Menu>();
 			foreach (BRMenuButton.ReactionType lType in Enum.GetValues(typeof(BRMenuButton.ReactionType))) {
 				BRMenuButton lButton = MainScene.tappable<BRMenuButton>(child(lMenu.gameObject, lType.ToString(), -240 + 120 * (int)lType));

@@ -47,18 +47,6 @@ public class EndingTest : GameTest
 		button(lMenu.gameObject, "Btn_Staff", 150);
 	}
 
-	/// <summary>A scene load's objects: a root made inactive, the camera and the given objects, then woken.</summary>
-	static void scene(Action<GameObject> iFill)
-	{
-		GameObject lRoot = new GameObject("Scene");
-		lRoot.SetActive(false);
-		GameObject lCamera = MainScene.child(lRoot, "Main Camera", new Vector3(0, 0, -1000));
-		lCamera.tag = "MainCamera";
-		lCamera.AddComponent<Camera>();
-		iFill(lRoot);
-		lRoot.SetActive(true);
-	}
-
 	static void button(GameObject iParent, string iName, float iX)
 	{
 		MainScene.tappable<BRMenuButton>(MainScene.child(iParent, iName, new Vector3(iX, -300, -10)));

@@ -32,6 +32,21 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
+	/// A scene as loaded: the root made inactive, given the game camera, filled, then woken (the frames are the caller's).
+	/// </summary>
+	public static GameObject scene(Action<GameObject> iFill)
+	{
+		GameObject lRoot = new GameObject("Scene");
+		lRoot.SetActive(false);
+		GameObject lCamera = MainScene.child(lRoot, "Main Camera", new Vector3(0, 0, -1000));
+		lCamera.tag = "MainCamera";
+		lCamera.AddComponent<Camera>();
+		iFill(lRoot);
+		lRoot.SetActive(true);
+		return lRoot;
+	}
+
+	/// <summary>
 	/// Fills a menu prefab the way its inspector does: one transition animation with a clip of the given length.
 	/// </summary>
 	protected static T transitionMenu<T>(string iPath, float iLength) where T : BRTransitionMenu

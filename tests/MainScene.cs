@@ -121,28 +121,30 @@ public class MainScene
 	/// </summary>
 	public MainScene build()
 	{
-		root = new GameObject("Scene");
-		root.SetActive(false);
-		GameObject lCamera = child(root, "Main Camera", new Vector3(0, 0, -1000));
-		lCamera.tag = "MainCamera";
-		lCamera.AddComponent<Camera>();
+		root = GameTest.scene(fill);
+		EngineHost.Frame();
+		return this;
+	}
+
+	private void fill(GameObject iRoot)
+	{
 		TouchViewController lTouchView = new GameObject("TouchViewController").AddComponent<TouchViewController>(); // a root: it keeps itself across loads
 		lTouchView.rotateCount = 5;
 		lTouchView.rotateTime = 1;
 		lTouchView.checkObj = checkObj;
 
-		child(root, "Views", Vector3.zero).AddComponent<Views>().List = views();
-		child(root, "Items", Vector3.zero).AddComponent<Items>().List = items();
-		child(root, "Gimmicks", Vector3.zero).AddComponent<Gimmicks>().List = gimmicks();
+		child(iRoot, "Views", Vector3.zero).AddComponent<Views>().List = views();
+		child(iRoot, "Items", Vector3.zero).AddComponent<Items>().List = items();
+		child(iRoot, "Gimmicks", Vector3.zero).AddComponent<Gimmicks>().List = gimmicks();
 
-		GameObject lSlots = child(root, "Menu_ItemSlot", new Vector3(-250, -500, -100));
+		GameObject lSlots = child(iRoot, "Menu_ItemSlot", new Vector3(-250, -500, -100));
 		itemSlot = lSlots.AddComponent<Menu_ItemSlot>();
 		itemSlot.slotNum = slotNum;
 		itemSlot.itemSlotsRoot = child(lSlots, "Slots", Vector3.zero).transform;
 		itemSlot.selectFrame = child(lSlots, "SelectFrame", Vector3.zero).transform;
-		child(root, "Menu_ItemWindow", Vector3.zero).AddComponent<Menu_ItemWindow>();
+		child(iRoot, "Menu_ItemWindow", Vector3.zero).AddComponent<Menu_ItemWindow>();
 
-		GameObject lManager = child(root, "ViewerManager", Vector3.zero);
+		GameObject lManager = child(iRoot, "ViewerManager", Vector3.zero);
 		viewerManager = lManager.AddComponent<ViewerManager>();
 		viewerManager.guide_SwipeDown = child(lManager, "Guide_SwipeDown", new Vector3(0, -380, -50));
 		tappable<BR_Button>(viewerManager.guide_SwipeDown).handler = lManager;
@@ -153,10 +155,7 @@ public class MainScene
 		lMain.startView = startView;
 		viewerManager.mainViewer = lMain;
 
-		child(root, "Scene_Main", Vector3.zero).AddComponent<Scene_Main>();
-		root.SetActive(true);
-		EngineHost.Frame();
-		return this;
+		child(iRoot, "Scene_Main", Vector3.zero).AddComponent<Scene_Main>();
 	}
 
 	/// <summary>

@@ -12,21 +12,6 @@ using Xunit;
 public class ServicesTest : GameTest
 {
 	/// <summary>
-	/// A scene as loaded: the root made inactive, given the game camera, filled, then woken (the frames are the caller's).
-	/// </summary>
-	internal static GameObject scene(Action<GameObject> iFill)
-	{
-		GameObject lRoot = new GameObject("Scene");
-		lRoot.SetActive(false);
-		GameObject lCamera = MainScene.child(lRoot, "Main Camera", new Vector3(0, 0, -1000));
-		lCamera.tag = "MainCamera";
-		lCamera.AddComponent<Camera>();
-		iFill(lRoot);
-		lRoot.SetActive(true);
-		return lRoot;
-	}
-
-	/// <summary>
 	/// The title scene's start objects: Scene_Title and the parts of Menu_Title it moves, after a finished download.
 	/// </summary>
 	private static void title()

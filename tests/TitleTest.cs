@@ -56,35 +56,32 @@ public class TitleTest : GameTest
 	/// </summary>
 	private void titleScene()
 	{
-		GameObject lRoot = new GameObject("Scene");
-		lRoot.SetActive(false);
-		GameObject lCamera = MainScene.child(lRoot, "Main Camera", new Vector3(0, 0, -1000));
-		lCamera.tag = "MainCamera";
-		lCamera.AddComponent<Camera>();
-		Scene_Title lScene = MainScene.child(lRoot, "Scene_Title", Vector3.zero).AddComponent<Scene_Title>();
-		lScene.TitleLogo = mLogo = MainScene.child(lRoot, "TitleLogo", Vector3.zero);
-		lScene.menuButton = mMenu = MainScene.child(lRoot, "Menu_Title", Vector3.zero).AddComponent<Menu_Title>();
-		mStart = mMenu.startButton = button(mMenu.gameObject, "btn_start", -400);
-		mContinue = mMenu.continueButton = button(mMenu.gameObject, "btn_reset", 400);
-		mTapToStart = mMenu.taptostartObj = button(mMenu.gameObject, "btn_taptostart", 0);
-		mMenu.DownloadView = MainScene.child(lRoot, "DownloadView", Vector3.zero);
-		mMenu.DownloadView.SetActive(false);
-		mReset = MainScene.child(lRoot, "ResetView", Vector3.zero).AddComponent<Menu_Reset>();
-		mReset.gameObject.SetActive(false);
-		mReset.titleObj = mMenu.gameObject;
-		mReset.Message = MainScene.child(mReset.gameObject, "Message", Vector3.zero).AddComponent<TextMesh>();
-		button(mReset.gameObject, "btn_Reset", -140, 0);
-		button(mReset.gameObject, "btn_Cancel", 140, 0);
-		mMenu.ResetView = mReset.gameObject;
-		// A root of its own, as it keeps itself with DontDestroyOnLoad.
-		GameObject lLoadObject = new GameObject("LoadImage");
-		lLoadObject.SetActive(false);
-		LoadImage lLoad = lLoadObject.AddComponent<LoadImage>();
-		lLoad.mViewsCtrl = Resources.Load<Views>("Data/Views");
-		lLoad.mItemsCtrl = Resources.Load<Items>("Data/Items");
-		lLoad._Progress = MainScene.child(mMenu.DownloadView, "Progress", Vector3.zero);
-		lLoad.fileCheck = MainScene.child(mMenu.DownloadView, "FileCheck", Vector3.zero).AddComponent<TextMesh>();
-		lRoot.SetActive(true);
+		GameObject lLoadObject = null;
+		scene((iRoot) => {
+			Scene_Title lScene = MainScene.child(iRoot, "Scene_Title", Vector3.zero).AddComponent<Scene_Title>();
+			lScene.TitleLogo = mLogo = MainScene.child(iRoot, "TitleLogo", Vector3.zero);
+			lScene.menuButton = mMenu = MainScene.child(iRoot, "Menu_Title", Vector3.zero).AddComponent<Menu_Title>();
+			mStart = mMenu.startButton = button(mMenu.gameObject, "btn_start", -400);
+			mContinue = mMenu.continueButton = button(mMenu.gameObject, "btn_reset", 400);
+			mTapToStart = mMenu.taptostartObj = button(mMenu.gameObject, "btn_taptostart", 0);
+			mMenu.DownloadView = MainScene.child(iRoot, "DownloadView", Vector3.zero);
+			mMenu.DownloadView.SetActive(false);
+			mReset = MainScene.child(iRoot, "ResetView", Vector3.zero).AddComponent<Menu_Reset>();
+			mReset.gameObject.SetActive(false);
+			mReset.titleObj = mMenu.gameObject;
+			mReset.Message = MainScene.child(mReset.gameObject, "Message", Vector3.zero).AddComponent<TextMesh>();
+			button(mReset.gameObject, "btn_Reset", -140, 0);
+			button(mReset.gameObject, "btn_Cancel", 140, 0);
+			mMenu.ResetView = mReset.gameObject;
+			// A root of its own, as it keeps itself with DontDestroyOnLoad.
+			lLoadObject = new GameObject("LoadImage");
+			lLoadObject.SetActive(false);
+			LoadImage lLoad = lLoadObject.AddComponent<LoadImage>();
+			lLoad.mViewsCtrl = Resources.Load<Views>("Data/Views");
+			lLoad.mItemsCtrl = Resources.Load<Items>("Data/Items");
+			lLoad._Progress = MainScene.child(mMenu.DownloadView, "Progress", Vector3.zero);
+			lLoad.fileCheck = MainScene.child(mMenu.DownloadView, "FileCheck", Vector3.zero).AddComponent<TextMesh>();
+		});
 		lLoadObject.SetActive(true);
 		EngineHost.Frame();
 	}
