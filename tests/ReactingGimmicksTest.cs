@@ -93,11 +93,11 @@ public class ReactingGimmicksTest : GameTest
 		return EngineHost.AudioLog.FindAll(s => s == iClip).Count;
 	}
 
-	[Fact]
-	public void countersRotationLongPressTimers()
+	/// <summary>
+	/// Up/down buttons 2 and 3, counter 4 (right at 2) over the given sprites, and dial 5; gimmick 1 freezes both.
+	/// </summary>
+	private void counterAndDial(int iSprites, float iRotateValue, int iDialTaps, int iDialKeeper)
 	{
-		// 1 lock (unfinished), 2/3 up/down, 4 counter, 5 dial, 6 long press with steps 7 and 8, 9 timer.
-		ids(9);
 		button(2, -200, 300);
 		button(3, -200, 150);
 		Gimmick_checkTapCount lCount = add<Gimmick_checkTapCount>(4, -200, 0);
@@ -105,14 +105,22 @@ public class ReactingGimmicksTest : GameTest
 		lCount.upGimmickId = 2;
 		lCount.downGimmickId = 3;
 		lCount.checkCountNum = 2;
-		lCount.mSpriteNumber = sprites(4);
+		lCount.mSpriteNumber = sprites(iSprites);
 		lCount.mSpriteRenderer = lCount.gameObject.AddComponent<SpriteRenderer>();
 		Gimmick_Rotate_Input lDial = add<Gimmick_Rotate_Input>(5, 0, 300);
-		lDial.rotateValue = 90;
-		lDial.CheckTapCount = 2;
+		lDial.rotateValue = iRotateValue;
+		lDial.CheckTapCount = iDialTaps;
 		lDial.pareGimmickId = new[] { 1 };
-		lDial.CompGimmickNumber = 1;
+		lDial.CompGimmickNumber = iDialKeeper;
 		lDial.changeViewSE = SEList.ROTATE;
+	}
+
+	[Fact]
+	public void countersRotationLongPressTimers()
+	{
+		// 1 lock (unfinished), 2/3 up/down, 4 counter, 5 dial, 6 long press with steps 7 and 8, 9 timer.
+		ids(9);
+		counterAndDial(4, 90, 2, 1);
 		Gimmick_Long lLong = add<Gimmick_Long>(6, 200, 300);
 		lLong.checkTimer = 0.5f;
 		lLong.checkCount = 3;
@@ -288,21 +296,8 @@ public class ReactingGimmicksTest : GameTest
 		// 1 freezes both, 2/3 up/down, 4 counter (0..2, right at 2), 5 dial (120 degrees, right at 1), 6 keeps the dial.
 		ids(6);
 		button(1, 200, 0);
-		button(2, -200, 300);
-		button(3, -200, 150);
 		button(6, 200, -150);
-		Gimmick_checkTapCount lCount = add<Gimmick_checkTapCount>(4, -200, 0);
-		lCount.pareGimmickId = new[] { 1 };
-		lCount.upGimmickId = 2;
-		lCount.downGimmickId = 3;
-		lCount.checkCountNum = 2;
-		lCount.mSpriteNumber = sprites(3);
-		lCount.mSpriteRenderer = lCount.gameObject.AddComponent<SpriteRenderer>();
-		Gimmick_Rotate_Input lDial = add<Gimmick_Rotate_Input>(5, 0, 300);
-		lDial.rotateValue = 120;
-		lDial.CheckTapCount = 1;
-		lDial.pareGimmickId = new[] { 1 };
-		lDial.CompGimmickNumber = 6;
+		counterAndDial(3, 120, 1, 6);
 		mScene.build();
 
 		tap(3);
