@@ -7,9 +7,9 @@ using GoogleMobileAds.Api;
 /// </summary>
 public class AdmobSettings : SingletonMonoBehaviour<AdmobSettings>
 {
-	// Google's published test ad units; the release build sets the game's own.
-	public string bannerUnitID = "ca-app-pub-3940256099942544/6300978111";
-	public string interstitialUnitID = "ca-app-pub-3940256099942544/1033173712";
+	// The game's ad units, set in the inspector.
+	public string bannerUnitID;
+	public string interstitialUnitID;
 	public AdPosition bannerPosition = AdPosition.Bottom;
 
 	private BannerView mBannerView;
