@@ -3,8 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Takes the taps of the TapBehaviours under it. A press (TapDown) is handed to
 /// OnButtonActionHandler once; the end of the press, by release (TapUp) or by sliding off
-/// (TapPressCancel), to OnTappedExit. Subclasses override the steps they react to; the defaults
-/// that have nothing else to do trace the tap in the log.
+/// (TapPressCancel), to OnTappedExit. Subclasses override the steps they react to.
 /// </summary>
 public class ButtonGroup : MonoBehaviour
 {
@@ -16,10 +15,7 @@ public class ButtonGroup : MonoBehaviour
 	/// <summary>
 	/// Each frame the press stays on the button.
 	/// </summary>
-	public virtual void TapPress(TapBehaviour iTapBehaviour)
-	{
-		Debug.Log(name + " TapPress " + iTapBehaviour.name);
-	}
+	public virtual void TapPress(TapBehaviour iTapBehaviour) {}
 
 	public virtual void TapUp(TapBehaviour iTapBehaviour)
 	{
@@ -29,10 +25,7 @@ public class ButtonGroup : MonoBehaviour
 	/// <summary>
 	/// The finger came up still over the button.
 	/// </summary>
-	public virtual void Tapped(TapBehaviour iTapBehaviour)
-	{
-		Debug.Log(name + " Tapped " + iTapBehaviour.name);
-	}
+	public virtual void Tapped(TapBehaviour iTapBehaviour) {}
 
 	/// <summary>
 	/// The finger slid off the button: the press ends as on a release.
@@ -45,18 +38,12 @@ public class ButtonGroup : MonoBehaviour
 	/// <summary>
 	/// The end of a press.
 	/// </summary>
-	public virtual void OnTappedExit(TapBehaviour iTapBehaviour)
-	{
-		Debug.Log(name + " TappedExit " + iTapBehaviour.name);
-	}
+	public virtual void OnTappedExit(TapBehaviour iTapBehaviour) {}
 
 	/// <summary>
 	/// The start of a press on one of the group's buttons.
 	/// </summary>
-	public virtual void OnButtonActionHandler(TapBehaviour iTapBehaviour)
-	{
-		Debug.Log(name + " ButtonAction " + iTapBehaviour.name);
-	}
+	public virtual void OnButtonActionHandler(TapBehaviour iTapBehaviour) {}
 
 	/// <summary>
 	/// Taps only arrive through the TouchHandler, so a group makes sure one runs.

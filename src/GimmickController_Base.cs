@@ -17,15 +17,9 @@ public class GimmickController_Base : ButtonGroup, IIdentifiable<int>
 	}
 
 	/// <summary>
-	/// Called by the GimmickManager when a gimmick's finish flag changed. A controller destroyed
-	/// without leaving the manager (a subclass OnDestroy that replaces this one) leaves it here.
+	/// Called by the GimmickManager when a gimmick's finish flag changed.
 	/// </summary>
-	public virtual void onOtherGimmickUpdate(Gimmick iFinishedGimmick)
-	{
-		if (!this && mGimmickManager && mGimmickManager.getGimmickController(id) == this) {
-			mGimmickManager.removeRegister(this);
-		}
-	}
+	public virtual void onOtherGimmickUpdate(Gimmick iFinishedGimmick) {}
 
 	protected void playSE(SEList iSE)
 	{

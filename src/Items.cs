@@ -36,9 +36,20 @@ public class Items : XMLSingleton<Items>, ISaveLoad {
 		}
 	}
 
-	public static T GetResource<T>(string iStringID) where T : UnityEngine.Object { return Resources.Load<T>(RESOURCE_PATH_FORMAT + iStringID); }
-	public static T GetIconResource<T>(string iStringID) where T : UnityEngine.Object { return Resources.Load<T>(RESOURCE_PATH_FORMAT_ICON + iStringID); }
-	public static T GetWindowUIResource<T>(string iStringID) where T : UnityEngine.Object { return Resources.Load<T>(RESOURCE_PATH_FORMAT_WINDOW_UI + iStringID); }
+	/// <summary>
+	/// Loads an item's resource, icon or item window UI by its string ID.
+	/// </summary>
+	public static T_TYPE GetResource<T_TYPE>(string iStringID) where T_TYPE : UnityEngine.Object{
+		return Resources.Load<T_TYPE>(RESOURCE_PATH_FORMAT + iStringID);
+	}
+
+	public static T_TYPE GetIconResource<T_TYPE>(string iStringID) where T_TYPE : UnityEngine.Object{
+		return Resources.Load<T_TYPE>(RESOURCE_PATH_FORMAT_ICON + iStringID);
+	}
+
+	public static T_TYPE GetWindowUIResource<T_TYPE>(string iStringID) where T_TYPE : UnityEngine.Object{
+		return Resources.Load<T_TYPE>(RESOURCE_PATH_FORMAT_WINDOW_UI + iStringID);
+	}
 
 	public Item[] GetItems(){
 		return this.List;
