@@ -147,8 +147,8 @@ public class DownloadTest : GameTest
 		Assert.Equal(MainScene.defaultViews().Select(i => i.getStringID()), names(mLoader.RoomImage));
 		Assert.Equal(MainScene.defaultItems().Select(i => i.getStringID()), names(mLoader.ItemImage));
 
-		// The next run (Unity saves the prefs on quit): no download, the images come from the cache.
-		PlayerPrefs.Save();
+		// The player quits; the next run downloads nothing, the images come from the cache.
+		Application.Quit();
 		EngineHost.Reset();
 		title();
 		EngineHost.Frame();

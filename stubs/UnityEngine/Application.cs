@@ -17,8 +17,12 @@ namespace UnityEngine
 		/// <summary>Loads the level at the end of the frame (see EngineHost.OnLoadLevel).</summary>
 		public static void LoadLevel(string iName) { EngineCore.sPendingLevel = iName; }
 
-		/// <summary>Sends OnApplicationQuit to every script in the scene.</summary>
-		public static void Quit() => EngineCore.broadcast("OnApplicationQuit");
+		/// <summary>Sends OnApplicationQuit to every script in the scene, then writes PlayerPrefs, as Unity does on quit.</summary>
+		public static void Quit()
+		{
+			EngineCore.broadcast("OnApplicationQuit");
+			PlayerPrefs.Save();
+		}
 
 		public static void OpenURL(string iUrl)
 		{
