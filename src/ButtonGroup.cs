@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Takes the taps of the TapBehaviours under it. A press (TapDown) is handed to
-/// OnButtonActionHandler once; the end of the press, by release (TapUp) or by sliding off
-/// (TapPressCancel), to OnTappedExit. Subclasses override the steps they react to.
+/// OnButtonActionHandler once; its release (TapUp) to OnTappedExit. Subclasses override the steps
+/// they react to (Gimmick_Long also ends its press on TapPressCancel).
 /// </summary>
 public class ButtonGroup : MonoBehaviour
 {
@@ -28,12 +28,9 @@ public class ButtonGroup : MonoBehaviour
 	public virtual void Tapped(TapBehaviour iTapBehaviour) {}
 
 	/// <summary>
-	/// The finger slid off the button: the press ends as on a release.
+	/// The finger slid off the button; nothing more comes for that press.
 	/// </summary>
-	public virtual void TapPressCancel(TapBehaviour iTapBehaviour)
-	{
-		OnTappedExit(iTapBehaviour);
-	}
+	public virtual void TapPressCancel(TapBehaviour iTapBehaviour) {}
 
 	/// <summary>
 	/// The end of a press.

@@ -50,46 +50,34 @@ public class DLManager : SingletonMonoBehaviour<DLManager>
 	private IEnumerator downLoading(string iUrl, string iPlatform)
 	{
 		float lStart = Time.time;
-		FileList lList;
+		string[] lFiles;
 		using (WWW lWWW = new WWW(iUrl + "?platform=" + iPlatform)) {
 			yield return lWWW;
-			lList = string.IsNullOrEmpty(lWWW.error) ? parse(lWWW.text) : null;
+			lFiles = string.IsNullOrEmpty(lWWW.error) ? JsonUtility.FromJson<FileList>(lWWW.text).files : null;
 		}
-		if (lList == null || lList.files == null) {
+		if (lFiles == null) {
 			send(STATS_ERROR, 0);
 			yield break;
 		}
 		string lBaseUrl = iUrl.Substring(0, iUrl.LastIndexOf('/') + 1);
 		float lSecondsPerFile = Time.time - lStart;
-		send(STATS_START, lSecondsPerFile * lList.files.Length);
+		send(STATS_START, lSecondsPerFile * lFiles.Length);
 		lStart = Time.time;
-		for (int i = 0; i < lList.files.Length; i++) {
-			using (WWW lWWW = new WWW(lBaseUrl + lList.files[i])) {
+		for (int i = 0; i < lFiles.Length; i++) {
+			using (WWW lWWW = new WWW(lBaseUrl + lFiles[i])) {
 				yield return lWWW;
 				if (!string.IsNullOrEmpty(lWWW.error)) {
 					send(STATS_ERROR, 0);
 					yield break;
 				}
-				string lPath = Path.Combine(Application.persistentDataPath, lList.files[i]);
+				string lPath = Path.Combine(Application.persistentDataPath, lFiles[i]);
 				Directory.CreateDirectory(Path.GetDirectoryName(lPath));
 				File.WriteAllBytes(lPath, lWWW.bytes);
 			}
 			lSecondsPerFile = (Time.time - lStart) / (i + 1);
-			send(STATS_PROGRESS, lSecondsPerFile * (lList.files.Length - i - 1));
+			send(STATS_PROGRESS, lSecondsPerFile * (lFiles.Length - i - 1));
 		}
 		send(STATS_SUCCESS, 0);
-	}
-
-	/// <summary>
-	/// Null for text that is not a file list.
-	/// </summary>
-	private FileList parse(string iText)
-	{
-		try {
-			return JsonUtility.FromJson<FileList>(iText);
-		} catch (System.Exception) {
-			return null;
-		}
 	}
 
 	private void send(int iStats, float iSeconds)

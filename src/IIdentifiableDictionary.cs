@@ -6,24 +6,20 @@ using System.Collections.Generic;
 /// </summary>
 public class IIdentifiableDictionary<TKey, TValue> : Dictionary<TKey, TValue> where TValue : IIdentifiable<TKey>
 {
-	private readonly TKey mInvalidID;
-
 	public IIdentifiableDictionary(TValue[] iList, TKey iInvalidID)
 	{
-		mInvalidID = iInvalidID;
-		if (iList == null) {
-			return;
-		}
 		foreach (TValue lValue in iList) {
-			addValue(lValue);
+			if (lValue == null) {
+				continue;
+			}
+			TKey lID = lValue.getID();
+			if (!EqualityComparer<TKey>.Default.Equals(lID, iInvalidID) && !ContainsKey(lID)) {
+				Add(lID, lValue);
+			}
 		}
 	}
 
-	public IIdentifiableDictionary(TValue iValue, TKey iInvalidID)
-	{
-		mInvalidID = iInvalidID;
-		addValue(iValue);
-	}
+	public IIdentifiableDictionary(TValue iValue, TKey iInvalidID) : this(new TValue[] { iValue }, iInvalidID) {}
 
 	/// <summary>
 	/// The value for the key, or default when there is none.
@@ -33,17 +29,5 @@ public class IIdentifiableDictionary<TKey, TValue> : Dictionary<TKey, TValue> wh
 		TValue lValue;
 		TryGetValue(iKey, out lValue);
 		return lValue;
-	}
-
-	private void addValue(TValue iValue)
-	{
-		if (iValue == null) {
-			return;
-		}
-		TKey lID = iValue.getID();
-		if (EqualityComparer<TKey>.Default.Equals(lID, mInvalidID) || ContainsKey(lID)) {
-			return;
-		}
-		Add(lID, iValue);
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -45,7 +46,7 @@ public class SharedWisePreference : SingletonMonoBehaviour<SharedWisePreference>
 	/// </summary>
 	public void save()
 	{
-		foreach (ISaveLoad lSaveLoad in new List<ISaveLoad>(mRegisters.Values)) {
+		foreach (ISaveLoad lSaveLoad in mRegisters.Values) {
 			lSaveLoad.save(this);
 		}
 		PlayerPrefs.SetString(PREFS_KEY, serialize());
@@ -128,24 +129,25 @@ public class SharedWisePreference : SingletonMonoBehaviour<SharedWisePreference>
 
 	private void setValue(string iSection, string iKey, string iValue)
 	{
-		mValues[escape(iSection) + "\t" + escape(iKey)] = iValue ?? string.Empty;
+		mValues[iSection + "\t" + iKey] = iValue;
 	}
 
 	private string getValue(string iSection, string iKey)
 	{
 		string lValue;
-		return mValues.TryGetValue(escape(iSection) + "\t" + escape(iKey), out lValue) ? lValue : null;
+		mValues.TryGetValue(iSection + "\t" + iKey, out lValue);
+		return lValue;
 	}
 
 	/// <summary>
-	/// One line per value: section TAB key TAB value, each with backslash, tab and line breaks
-	/// escaped (the stored keys are kept escaped already).
+	/// One line per value: section TAB key TAB value, the value URL-escaped (sections and keys are
+	/// the game's own names, without tabs or line breaks).
 	/// </summary>
 	private string serialize()
 	{
 		StringBuilder lText = new StringBuilder();
 		foreach (KeyValuePair<string, string> lPair in mValues) {
-			lText.Append(lPair.Key).Append('\t').Append(escape(lPair.Value)).Append('\n');
+			lText.Append(lPair.Key).Append('\t').Append(Uri.EscapeDataString(lPair.Value)).Append('\n');
 		}
 		return lText.ToString();
 	}
@@ -155,27 +157,8 @@ public class SharedWisePreference : SingletonMonoBehaviour<SharedWisePreference>
 		foreach (string lLine in iText.Split('\n')) {
 			string[] lFields = lLine.Split('\t');
 			if (lFields.Length == 3) {
-				mValues[lFields[0] + "\t" + lFields[1]] = unescape(lFields[2]);
+				mValues[lFields[0] + "\t" + lFields[1]] = Uri.UnescapeDataString(lFields[2]);
 			}
 		}
-	}
-
-	private static string escape(string iText)
-	{
-		return iText.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-	}
-
-	private static string unescape(string iText)
-	{
-		StringBuilder lText = new StringBuilder();
-		for (int i = 0; i < iText.Length; i++) {
-			char lChar = iText[i];
-			if (lChar == '\\' && i + 1 < iText.Length) {
-				lChar = iText[++i];
-				lChar = lChar == 't' ? '\t' : lChar == 'n' ? '\n' : lChar == 'r' ? '\r' : lChar;
-			}
-			lText.Append(lChar);
-		}
-		return lText.ToString();
 	}
 }

@@ -9,18 +9,12 @@ public class TapBehaviour : MonoBehaviour
 {
 	public virtual void TapDown(ref RaycastHit iHit)
 	{
-		ButtonGroup lGroup = getButtonGroup();
-		if (lGroup) {
-			lGroup.TapDown(this);
-		}
+		passOn(iGroup => iGroup.TapDown(this));
 	}
 
 	public virtual void TapPress(ref RaycastHit iHit)
 	{
-		ButtonGroup lGroup = getButtonGroup();
-		if (lGroup) {
-			lGroup.TapPress(this);
-		}
+		passOn(iGroup => iGroup.TapPress(this));
 	}
 
 	/// <summary>
@@ -28,18 +22,12 @@ public class TapBehaviour : MonoBehaviour
 	/// </summary>
 	public virtual void TapPressCancel(ref RaycastHit iHit)
 	{
-		ButtonGroup lGroup = getButtonGroup();
-		if (lGroup) {
-			lGroup.TapPressCancel(this);
-		}
+		passOn(iGroup => iGroup.TapPressCancel(this));
 	}
 
 	public virtual void TapUp(ref RaycastHit iHit)
 	{
-		ButtonGroup lGroup = getButtonGroup();
-		if (lGroup) {
-			lGroup.TapUp(this);
-		}
+		passOn(iGroup => iGroup.TapUp(this));
 	}
 
 	/// <summary>
@@ -47,10 +35,7 @@ public class TapBehaviour : MonoBehaviour
 	/// </summary>
 	public virtual void Tapped(ref RaycastHit iHit)
 	{
-		ButtonGroup lGroup = getButtonGroup();
-		if (lGroup) {
-			lGroup.Tapped(this);
-		}
+		passOn(iGroup => iGroup.Tapped(this));
 	}
 
 	/// <summary>
@@ -62,16 +47,17 @@ public class TapBehaviour : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Looked up at each tap, since buttons are often put under their group after they wake up.
+	/// Hands the tap to the nearest ButtonGroup in this object or its parents, if any. Looked up at
+	/// each tap, since buttons are often put under their group after they wake up.
 	/// </summary>
-	private ButtonGroup getButtonGroup()
+	private void passOn(System.Action<ButtonGroup> iCall)
 	{
 		for (Transform lTransform = transform; lTransform != null; lTransform = lTransform.parent) {
 			ButtonGroup lGroup = lTransform.GetComponent<ButtonGroup>();
 			if (lGroup) {
-				return lGroup;
+				iCall(lGroup);
+				return;
 			}
 		}
-		return null;
 	}
 }

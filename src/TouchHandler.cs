@@ -48,7 +48,7 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler>
 		if (lTouch.Phase == TouchPhase.Ended) {
 			mTarget = null;
 			lTarget.TapUp(ref lHit);
-			if (lHitTarget == lTarget && lTarget) {
+			if (lHitTarget == lTarget) {
 				lTarget.Tapped(ref lHit);
 			}
 		} else if (lHitTarget != lTarget) {

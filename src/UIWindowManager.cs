@@ -37,16 +37,16 @@ public class UIWindowManager : SingletonMonoBehaviour<UIWindowManager>
 	}
 
 	/// <summary>
-	/// Shows the item flying in from iFrom with its comment; an item with no comment shows no text.
+	/// Shows the item flying in from iFrom with its comment; an empty comment shows no text.
 	/// </summary>
 	public void openItemWindow(GameObject iResumeObject, Vector3 iFrom, Item iItem)
 	{
-		getWindow(iItem).open(iResumeObject, ResponseType.CLOSE, iFrom, iItem, iItem.getComment() ?? string.Empty);
+		getWindow(iItem).open(iResumeObject, ResponseType.CLOSE, iFrom, iItem, iItem.getComment());
 	}
 
 	public void openItemWindow(GameObject iResumeObject, Vector3 iFrom, Item iItem, float iTime)
 	{
-		getWindow(iItem).open(iResumeObject, ResponseType.CLOSE, iFrom, iItem, iItem.getComment() ?? string.Empty, iTime);
+		getWindow(iItem).open(iResumeObject, ResponseType.CLOSE, iFrom, iItem, iItem.getComment(), iTime);
 	}
 
 	/// <summary>
@@ -56,7 +56,7 @@ public class UIWindowManager : SingletonMonoBehaviour<UIWindowManager>
 	private ItemTextWindow getWindow(Item iItem)
 	{
 		if (!mWindow) {
-			mWindow = Instantiate(Resources.Load<ItemTextWindow>(WINDOW_PATH)) as ItemTextWindow;
+			mWindow = Instantiate(Resources.Load<ItemTextWindow>(WINDOW_PATH));
 		}
 		close();
 		if (mWindow.isMembersOpenable()) {

@@ -12,6 +12,6 @@ public class UI_Manager : SingletonMonoBehaviour<UI_Manager>
 	/// </summary>
 	public T create<T>(string iName) where T : Object
 	{
-		return Instantiate(Resources.Load<T>(RESOURCE_PATH + iName)) as T;
+		return Instantiate(Resources.Load<T>(RESOURCE_PATH + iName));
 	}
 }

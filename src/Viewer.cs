@@ -27,7 +27,7 @@ public class Viewer : MonoBehaviour
 	/// </summary>
 	public bool isChangeable()
 	{
-		return mState == ViewerState.OPEN || mState == ViewerState.CLOSE;
+		return mState != ViewerState.TRANSITION;
 	}
 
 	public ViewController getCurrentView()
