@@ -89,7 +89,7 @@ public class ServicesTest : GameTest
 		MainScene.tap(lFacebook);
 		EngineHost.Frame();
 		Assert.Equal(2, AndroidFacebook.FeedCount);
-		Assert.Equal(new[] { "BTN Twitter", "BTN FaceBook", "BTN FaceBook" }, AnalyticsWrapper.Events.Select(e => e.action));
+		Assert.Equal(new[] { "BTN Twitter", "BTN FaceBook", "BTN FaceBook" }, AnalyticsWrapper.Events);
 		Assert.Equal(new[] { "BUTTON_SELECT", "BUTTON_SELECT", "BUTTON_SELECT" }, EngineHost.AudioLog);
 	}
 
@@ -193,7 +193,7 @@ public class ServicesTest : GameTest
 		scene(r => MainScene.child(r, "AlertManager", Vector3.zero).AddComponent<AlertManager>().useAlert = true);
 		int lBefore = reminderSeconds();
 		EngineHost.Pause(true);
-		Assert.InRange(AlertView.Scheduled[1].seconds, Math.Min(lBefore, reminderSeconds()), Math.Max(lBefore, reminderSeconds()));
+		Assert.InRange(AlertView.Scheduled[1], Math.Min(lBefore, reminderSeconds()), Math.Max(lBefore, reminderSeconds()));
 		EngineHost.Pause(false);
 		Assert.Empty(AlertView.Scheduled);
 		Assert.Equal(new[] { 0, 1 }, AlertView.Cancelled);

@@ -3,13 +3,14 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Native select dialog. <see cref="ShowSelectDialog"/> opens it (<see cref="IsOpen"/>, <see cref="Title"/>,
-/// <see cref="Message"/>); the player's answer is given by <see cref="Press"/>, which calls the callback.
+/// Native select dialog. <see cref="ShowSelectDialog"/> opens it (<see cref="IsOpen"/>); the player's answer is
+/// given by <see cref="Press"/>, which calls the callback.
 /// </summary>
 public class DialogManager : MonoBehaviour
 {
 	private static DialogManager mInstance;
 
+	private string mLabels;
 	private Action<bool> mCallback;
 
 	public static DialogManager Instance
@@ -24,16 +25,6 @@ public class DialogManager : MonoBehaviour
 		}
 	}
 
-	public string DecideLabel { get; private set; }
-
-	public string CancelLabel { get; private set; }
-
-	public string CloseLabel { get; private set; }
-
-	public string Title { get; private set; }
-
-	public string Message { get; private set; }
-
 	public bool IsOpen
 	{
 		get { return mCallback != null; }
@@ -41,27 +32,19 @@ public class DialogManager : MonoBehaviour
 
 	public void SetLabel(string decide, string cancel, string close)
 	{
-		DecideLabel = decide;
-		CancelLabel = cancel;
-		CloseLabel = close;
+		mLabels = decide + " / " + cancel;
 	}
 
 	public void ShowSelectDialog(string title, string message, Action<bool> callback)
 	{
-		Debug.Log("DialogManager: [" + title + "] " + message + " (" + DecideLabel + " / " + CancelLabel + ")");
-		Title = title;
-		Message = message;
+		Debug.Log("DialogManager: [" + title + "] " + message + " (" + mLabels + ")");
 		mCallback = callback;
 	}
 
-	/// <summary>The player's answer: true for the decide button, false for cancel.</summary>
+	/// <summary>The player's answer to the open dialog: true for the decide button, false for cancel.</summary>
 	public void Press(bool decide)
 	{
-		if (!IsOpen) {
-			Debug.LogWarning("DialogManager: no dialog is open");
-			return;
-		}
-		Debug.Log("DialogManager: pressed " + (decide ? DecideLabel : CancelLabel));
+		Debug.Log("DialogManager: pressed " + (decide ? "decide" : "cancel"));
 		Action<bool> _callback = mCallback;
 		mCallback = null;
 		_callback(decide);

@@ -5,30 +5,17 @@ using UnityEngine;
 
 /// <summary>
 /// A running tween on the GameObject it is added to. It interpolates in Update with Time.deltaTime, then
-/// sends "oncomplete" to "oncompletetarget" (default: the tweened object) and removes itself, so callers can
+/// sends "oncomplete" to "oncompletetarget" (the game always names both) and removes itself, so callers can
 /// poll <c>GetComponent&lt;iTween&gt;()</c> until it is gone. A time of zero applies at once without a component.
 /// Keys: x, y, z, time (default 1), islocal, easetype (default easeOutExpo), oncomplete, oncompletetarget, a.
 /// </summary>
 public class iTween : MonoBehaviour
 {
-	/// <summary>
-	/// Ease curves. The In/Out/InOut families map to power curves (Sine to a sine curve); the rest run linear.
-	/// </summary>
+	/// <summary>The ease curves the game uses (easeOutExpo as the default).</summary>
 	public enum EaseType
 	{
-		easeInQuad, easeOutQuad, easeInOutQuad,
-		easeInCubic, easeOutCubic, easeInOutCubic,
-		easeInQuart, easeOutQuart, easeInOutQuart,
-		easeInQuint, easeOutQuint, easeInOutQuint,
-		easeInSine, easeOutSine, easeInOutSine,
-		easeInExpo, easeOutExpo, easeInOutExpo,
-		easeInCirc, easeOutCirc, easeInOutCirc,
-		linear, spring, easeInBounce, easeOutBounce, easeInOutBounce,
-		easeInBack, easeOutBack, easeInOutBack, easeInElastic, easeOutElastic, easeInOutElastic, punch
+		linear, easeOutSine, easeOutExpo
 	}
-
-	// Curve exponents of the families above, in their order (the Sine entry is unused).
-	private static readonly float[] POWERS = { 2f, 3f, 4f, 5f, 1f, 6f, 2f };
 
 	private Func<Action<float>> mBegin;	// reads the start values and gives the setter for an eased fraction
 	private Action<float> mApply;
@@ -81,36 +68,24 @@ public class iTween : MonoBehaviour
 		target.transform.localScale = _scale + (destination(args, _scale, false) - _scale) * _k;
 	}
 
-	/// <summary>Fades every SpriteRenderer and TextMesh in the target and its children to alpha over time.</summary>
+	/// <summary>Fades every SpriteRenderer in the target and its children to alpha over time.</summary>
 	public static void FadeTo(GameObject target, float alpha, float time)
 	{
 		FadeTo(target, Hash("a", alpha, "time", time));
 	}
 
-	/// <summary>Fades every SpriteRenderer and TextMesh in the target and its children to "a".</summary>
+	/// <summary>Fades every SpriteRenderer in the target and its children to "a".</summary>
 	public static void FadeTo(GameObject target, Hashtable args)
 	{
 		float _alpha = number(args, "a", 0f);
 		start(target, args, () => {
 			SpriteRenderer[] _sprites = target.GetComponentsInChildren<SpriteRenderer>(true);
-			TextMesh[] _texts = target.GetComponentsInChildren<TextMesh>(true);
-			float[] _from = new float[_sprites.Length + _texts.Length];
-			for (int i = 0; i < _sprites.Length; i++) {
-				_from[i] = _sprites[i].color.a;
-			}
-			for (int i = 0; i < _texts.Length; i++) {
-				_from[_sprites.Length + i] = _texts[i].color.a;
-			}
+			float[] _from = Array.ConvertAll(_sprites, s => s.color.a);
 			return e => {
 				for (int i = 0; i < _sprites.Length; i++) {
 					Color _c = _sprites[i].color;
 					_c.a = _from[i] + (_alpha - _from[i]) * e;
 					_sprites[i].color = _c;
-				}
-				for (int i = 0; i < _texts.Length; i++) {
-					Color _c = _texts[i].color;
-					_c.a = _from[_sprites.Length + i] + (_alpha - _from[_sprites.Length + i]) * e;
-					_texts[i].color = _c;
 				}
 			};
 		});
@@ -140,7 +115,7 @@ public class iTween : MonoBehaviour
 		float _time = number(iArgs, "time", 1f);
 		if (_time <= 0f) {
 			iBegin()(1f);
-			complete(iTarget, iArgs);
+			complete(iArgs);
 			return;
 		}
 		iTween _tween = iTarget.AddComponent<iTween>();
@@ -159,18 +134,16 @@ public class iTween : MonoBehaviour
 		float _p = Math.Min(1f, mElapsed / mTime);
 		mApply(ease(mEase, _p));
 		if (_p >= 1f) {
-			complete(gameObject, mArgs);
+			complete(mArgs);
 			Destroy(this);
 		}
 	}
 
-	private static void complete(GameObject iTarget, Hashtable iArgs)
+	private static void complete(Hashtable iArgs)
 	{
-		if (!iArgs.ContainsKey("oncomplete")) {
-			return;
+		if (iArgs.ContainsKey("oncomplete")) {
+			((GameObject)iArgs["oncompletetarget"]).SendMessage((string)iArgs["oncomplete"], SendMessageOptions.DontRequireReceiver);
 		}
-		GameObject _receiver = iArgs.ContainsKey("oncompletetarget") ? (GameObject)iArgs["oncompletetarget"] : iTarget;
-		_receiver.SendMessage((string)iArgs["oncomplete"], SendMessageOptions.DontRequireReceiver);
 	}
 
 	/// <summary>The start value with the axes given in args replaced (or, relative, added).</summary>
@@ -195,24 +168,13 @@ public class iTween : MonoBehaviour
 
 	private static float ease(EaseType iType, float iT)
 	{
-		int _index = (int)iType;
-		if (_index >= (int)EaseType.linear) {
+		switch (iType) {
+		case EaseType.easeOutSine:
+			return (float)Math.Sin(iT * Math.PI / 2);
+		case EaseType.easeOutExpo:
+			return 1f - (float)Math.Pow(1 - iT, 6);
+		default:
 			return iT;
 		}
-		int _family = _index / 3;
-		int _kind = _index % 3;	// 0 in, 1 out, 2 in-out
-		if (_family == 4) {
-			double _c = _kind == 0 ? 1 - Math.Cos(iT * Math.PI / 2) : _kind == 1 ? Math.Sin(iT * Math.PI / 2)
-				: (1 - Math.Cos(iT * Math.PI)) / 2;
-			return (float)_c;
-		}
-		double _pow = POWERS[_family];
-		if (_kind == 0) {
-			return (float)Math.Pow(iT, _pow);
-		}
-		if (_kind == 1) {
-			return 1f - (float)Math.Pow(1 - iT, _pow);
-		}
-		return iT < 0.5f ? 0.5f * (float)Math.Pow(2 * iT, _pow) : 1f - 0.5f * (float)Math.Pow(2 - 2 * iT, _pow);
 	}
 }

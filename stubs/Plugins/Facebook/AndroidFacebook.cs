@@ -6,20 +6,15 @@ namespace Facebook
 {
 	/// <summary>
 	/// Android Facebook without a device: init completes at once, login logs in, a feed post answers without
-	/// error. <see cref="LastFeed"/> keeps the last post's arguments by parameter name (link, linkName,
-	/// linkCaption, ...); <see cref="FeedCount"/> counts posts.
+	/// error. <see cref="LastFeed"/> keeps the last post's link, linkName and linkCaption; <see cref="FeedCount"/>
+	/// counts posts.
 	/// </summary>
 	public class AndroidFacebook : MonoBehaviour, IFacebook
 	{
 		public static Dictionary<string, string> LastFeed;
 		public static int FeedCount;
 
-		private bool mLoggedIn;
-
-		public bool IsLoggedIn
-		{
-			get { return mLoggedIn; }
-		}
+		public bool IsLoggedIn { get; private set; }
 
 		public void Init(FB.InitDelegate onInitComplete, FB.HideUnityDelegate onHideUnity)
 		{
@@ -30,33 +25,24 @@ namespace Facebook
 		public void Login(string scope, FB.FacebookDelegate callback)
 		{
 			Debug.Log("AndroidFacebook.Login scope=" + scope);
-			mLoggedIn = true;
-			callback(new FBResult("{\"is_logged_in\":true}"));
+			IsLoggedIn = true;
+			callback(new FBResult(null));
 		}
 
 		public void Logout()
 		{
 			Debug.Log("AndroidFacebook.Logout");
-			mLoggedIn = false;
+			IsLoggedIn = false;
 		}
 
 		public void Feed(string toId, string link, string linkName, string linkCaption, string linkDescription,
 			string picture, string mediaSource, string actionName, string actionLink, string reference,
 			Dictionary<string, string[]> properties, FB.FacebookDelegate callback)
 		{
-			Debug.Log("AndroidFacebook.Feed link=" + link + " linkName=" + linkName + " linkCaption=" + linkCaption
-				+ " linkDescription=" + linkDescription + " picture=" + picture + " toId=" + toId);
-			if (!mLoggedIn) {
-				callback(new FBResult(null, "not logged in"));
-				return;
-			}
-			LastFeed = new Dictionary<string, string> {
-				{ "toId", toId }, { "link", link }, { "linkName", linkName }, { "linkCaption", linkCaption },
-				{ "linkDescription", linkDescription }, { "picture", picture }, { "mediaSource", mediaSource },
-				{ "actionName", actionName }, { "actionLink", actionLink }, { "reference", reference }
-			};
+			Debug.Log("AndroidFacebook.Feed link=" + link + " linkName=" + linkName + " linkCaption=" + linkCaption);
+			LastFeed = new Dictionary<string, string> { { "link", link }, { "linkName", linkName }, { "linkCaption", linkCaption } };
 			FeedCount++;
-			callback(new FBResult("{\"id\":\"post_" + FeedCount + "\"}"));
+			callback(new FBResult(null));
 		}
 	}
 }

@@ -4,8 +4,9 @@ using UnityEngine;
 using Facebook;
 
 /// <summary>
-/// Facebook SDK entry point. Init adds the platform's loader (AndroidFacebookLoader on Android) to the SDK's
-/// GameObject; when the loader starts it hands its IFacebook over and that one is initialised.
+/// Facebook SDK entry point. Init adds the Android loader (the stand-in's platform is Android) to the SDK's
+/// GameObject; when the loader starts it hands its IFacebook over and that one is initialised. Login and Feed
+/// are only called once Init has completed.
 /// </summary>
 public static class FB
 {
@@ -17,15 +18,9 @@ public static class FB
 	private static InitDelegate mOnInit;
 	private static HideUnityDelegate mOnHideUnity;
 
-	/// <summary>The loaded implementation, or null before it is loaded (or after its object is gone).</summary>
-	private static IFacebook facebook
-	{
-		get { return (mFacebook as UnityEngine.Object) ? mFacebook : null; }
-	}
-
 	public static bool IsLoggedIn
 	{
-		get { return facebook != null && facebook.IsLoggedIn; }
+		get { return mFacebook != null && mFacebook.IsLoggedIn; }
 	}
 
 	public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
@@ -33,55 +28,25 @@ public static class FB
 		Debug.Log("FB.Init");
 		mOnInit = onInitComplete;
 		mOnHideUnity = onHideUnity;
-		if (facebook != null) {
-			facebook.Init(onInitComplete, onHideUnity);
-		} else if (Application.platform == RuntimePlatform.Android) {
-			FBComponentFactory.GetComponent<AndroidFacebookLoader>(IfNotExist.AddNew);
-		} else {
-			FBComponentFactory.GetComponent<CanvasFacebookLoader>(IfNotExist.AddNew);
-		}
+		FBComponentFactory.GetComponent<AndroidFacebookLoader>(IfNotExist.AddNew);
 	}
 
 	public static void Login(string scope, FacebookDelegate callback)
 	{
-		if (isReady(callback)) {
-			facebook.Login(scope, callback);
-		}
+		mFacebook.Login(scope, callback);
 	}
 
 	public static void Logout()
 	{
-		if (facebook != null) {
-			facebook.Logout();
-		}
+		mFacebook.Logout();
 	}
 
 	public static void Feed(string toId, string link, string linkName, string linkCaption, string linkDescription,
 		string picture, string mediaSource, string actionName, string actionLink, string reference,
 		Dictionary<string, string[]> properties, FacebookDelegate callback)
 	{
-		if (isReady(callback)) {
-			facebook.Feed(toId, link, linkName, linkCaption, linkDescription, picture, mediaSource, actionName,
-				actionLink, reference, properties, callback);
-		}
-	}
-
-	/// <summary>Answers the callback with an error when Init has not completed.</summary>
-	private static bool isReady(FacebookDelegate iCallback)
-	{
-		if (facebook != null) {
-			return true;
-		}
-		Debug.LogError("FB: call before FB.Init completed");
-		iCallback(new FBResult(null, "FB.Init has not completed"));
-		return false;
-	}
-
-	/// <summary>Takes the implementation a loader supplies and initialises it.</summary>
-	private static void setFacebook(IFacebook iFacebook)
-	{
-		mFacebook = iFacebook;
-		iFacebook.Init(mOnInit, mOnHideUnity);
+		mFacebook.Feed(toId, link, linkName, linkCaption, linkDescription, picture, mediaSource, actionName,
+			actionLink, reference, properties, callback);
 	}
 
 	/// <summary>Loader of an implementation compiled into the game; it supplies it when started.</summary>
@@ -91,20 +56,15 @@ public static class FB
 
 		protected void Start()
 		{
-			setFacebook(fb);
+			mFacebook = fb;
+			mFacebook.Init(mOnInit, mOnHideUnity);
 			Destroy(this);
 		}
 	}
 
-	/// <summary>Loader of an implementation fetched by class name; none is available to this stand-in.</summary>
+	/// <summary>Loader of an implementation fetched by class name (the web one); the stand-in never loads it.</summary>
 	public abstract class RemoteFacebookLoader : MonoBehaviour
 	{
 		protected abstract string className { get; }
-
-		protected void Start()
-		{
-			Debug.LogError("FB: the remote implementation " + className + " cannot be loaded on this platform");
-			Destroy(this);
-		}
 	}
 }

@@ -6,21 +6,17 @@ namespace Facebook
 	/// <summary>Gets (or adds) components on the persistent "UnityFacebookSDKPlugin" GameObject.</summary>
 	public static class FBComponentFactory
 	{
-		public const string gameObjectName = "UnityFacebookSDKPlugin";
-
 		private static GameObject mObject;
 
-		public static T GetComponent<T>(IfNotExist ifNotExist = IfNotExist.AddNew) where T : MonoBehaviour
+		/// <summary>The game only asks for <see cref="IfNotExist.AddNew"/>: a missing component is added.</summary>
+		public static T GetComponent<T>(IfNotExist ifNotExist) where T : MonoBehaviour
 		{
 			if (mObject == null) {
-				mObject = new GameObject(gameObjectName);
+				mObject = new GameObject("UnityFacebookSDKPlugin");
 				UnityEngine.Object.DontDestroyOnLoad(mObject);
 			}
 			T _component = mObject.GetComponent<T>();
-			if (_component == null && ifNotExist == IfNotExist.AddNew) {
-				_component = mObject.AddComponent<T>();
-			}
-			return _component;
+			return _component ? _component : mObject.AddComponent<T>();
 		}
 	}
 }

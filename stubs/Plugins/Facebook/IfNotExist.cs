@@ -3,7 +3,6 @@ namespace Facebook
 {
 	public enum IfNotExist
 	{
-		AddNew,
-		ReturnNull
+		AddNew
 	}
 }

@@ -4,10 +4,6 @@ namespace GoogleMobileAds.Api
 	/// <summary>An ad request, made by <see cref="Builder"/>.</summary>
 	public class AdRequest
 	{
-		private AdRequest()
-		{
-		}
-
 		/// <summary>Builds an <see cref="AdRequest"/>.</summary>
 		public class Builder
 		{

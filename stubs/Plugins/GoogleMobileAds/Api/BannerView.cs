@@ -1,5 +1,5 @@
-// Stand-in for the Google Mobile Ads BannerView: a banner ad driven through a dummy client that logs and keeps its state.
-using GoogleMobileAds.Common;
+// Stand-in for the Google Mobile Ads BannerView: a banner ad that logs each call and keeps whether it is on screen.
+using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
@@ -9,11 +9,12 @@ namespace GoogleMobileAds.Api
 	/// </summary>
 	public class BannerView
 	{
-		private readonly DummyBannerClient mClient = new DummyBannerClient();
+		private bool mLoaded;
+		private bool mVisible = true;
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
 		{
-			mClient.CreateBannerView(adUnitId, adSize, position);
+			Debug.Log("Banner created: " + adUnitId + " " + position);
 			Last = this;
 		}
 
@@ -21,27 +22,25 @@ namespace GoogleMobileAds.Api
 
 		public bool isShown
 		{
-			get { return mClient.isLoaded && mClient.isVisible; }
+			get { return mLoaded && mVisible; }
 		}
 
 		public void LoadAd(AdRequest request)
 		{
-			mClient.LoadAd(request);
+			Debug.Log("Banner LoadAd");
+			mLoaded = true;
 		}
 
 		public void Show()
 		{
-			mClient.ShowBannerView();
+			Debug.Log("Banner Show");
+			mVisible = true;
 		}
 
 		public void Hide()
 		{
-			mClient.HideBannerView();
-		}
-
-		public void Destroy()
-		{
-			mClient.DestroyBannerView();
+			Debug.Log("Banner Hide");
+			mVisible = false;
 		}
 	}
 }

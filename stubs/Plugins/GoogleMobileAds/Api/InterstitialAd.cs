@@ -1,44 +1,37 @@
-// Stand-in for the Google Mobile Ads InterstitialAd: a full-screen ad driven through a dummy client that logs and counts shows.
-using GoogleMobileAds.Common;
+// Stand-in for the Google Mobile Ads InterstitialAd: a full-screen ad that logs each call and counts the ads shown.
+using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
 	/// <summary>
-	/// A full-screen ad; Show shows it only when loaded. <see cref="ShownCount"/> counts the ads shown.
+	/// A full-screen ad, shown after it has loaded. <see cref="ShownCount"/> counts the ads shown.
 	/// </summary>
 	public class InterstitialAd
 	{
-		private readonly DummyInterstitialClient mClient = new DummyInterstitialClient();
+		public static int ShownCount;
+
+		private bool mLoaded;
 
 		public InterstitialAd(string adUnitId)
 		{
-			mClient.CreateInterstitialAd(adUnitId);
-		}
-
-		public static int ShownCount
-		{
-			get { return DummyInterstitialClient.shownCount; }
-			set { DummyInterstitialClient.shownCount = value; }
+			Debug.Log("Interstitial created: " + adUnitId);
 		}
 
 		public void LoadAd(AdRequest request)
 		{
-			mClient.LoadAd(request);
+			Debug.Log("Interstitial LoadAd");
+			mLoaded = true;
 		}
 
 		public bool IsLoaded()
 		{
-			return mClient.IsLoaded();
+			return mLoaded;
 		}
 
 		public void Show()
 		{
-			mClient.ShowInterstitial();
-		}
-
-		public void Destroy()
-		{
-			mClient.DestroyInterstitial();
+			ShownCount++;
+			Debug.Log("Interstitial Show #" + ShownCount);
 		}
 	}
 }
