@@ -15,7 +15,7 @@ using System.Threading;
 /// </summary>
 public sealed class DownloadServer : IDisposable
 {
-	public const string LIST_PATH = "/assetdata/DownLoad.php";
+	private const string LIST_PATH = "/assetdata/DownLoad.php";
 	private const string FILE_ROOT = "/assetdata/";
 
 	private readonly TcpListener mListener = new TcpListener(IPAddress.Loopback, 0);
@@ -36,18 +36,14 @@ public sealed class DownloadServer : IDisposable
 		return new DownloadServer(iFolder);
 	}
 
-	public void Stop()
+	public void Dispose()
 	{
 		mListener.Stop();
 	}
 
-	public void Dispose()
-	{
-		Stop();
-	}
-
 	/// <summary>
-	/// One request a connection, one connection at a time, until Stop.
+	/// One request a connection, one connection at a time, until disposed. A connection that breaks
+	/// off gets no answer.
 	/// </summary>
 	private void serve()
 	{
@@ -61,7 +57,7 @@ public sealed class DownloadServer : IDisposable
 			using (lClient) {
 				try {
 					answer(lClient.GetStream());
-				} catch (IOException) {
+				} catch (Exception) {
 				}
 			}
 		}
@@ -70,15 +66,14 @@ public sealed class DownloadServer : IDisposable
 	private void answer(NetworkStream iStream)
 	{
 		StreamReader lReader = new StreamReader(iStream, Encoding.ASCII);
-		string[] lRequest = (lReader.ReadLine() ?? string.Empty).Split(' ');
+		string lTarget = lReader.ReadLine().Split(' ')[1];
 		while (!string.IsNullOrEmpty(lReader.ReadLine())) {
 		}
-		string lPath = lRequest.Length > 1 ? Uri.UnescapeDataString(new Uri(new Uri("http://127.0.0.1"), lRequest[1]).AbsolutePath) : "/";
-		byte[] lBody = find(lPath);
-		string lHeader = (lBody == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK")
-			+ "\r\nContent-Length: " + (lBody ?? new byte[0]).Length + "\r\nConnection: close\r\n\r\n";
-		iStream.Write(Encoding.ASCII.GetBytes(lHeader));
-		iStream.Write(lBody ?? new byte[0]);
+		byte[] lBody = find(Uri.UnescapeDataString(lTarget.Split('?')[0]));
+		string lStatus = lBody == null ? "404 Not Found" : "200 OK";
+		lBody = lBody ?? new byte[0];
+		iStream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 " + lStatus + "\r\nContent-Length: " + lBody.Length + "\r\nConnection: close\r\n\r\n"));
+		iStream.Write(lBody);
 	}
 
 	/// <summary>
