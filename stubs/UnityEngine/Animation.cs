@@ -38,7 +38,7 @@ namespace UnityEngine {
 
 		/// <summary>Adds a state for the clip under the name; the first clip added becomes the default clip.</summary>
 		public void AddClip(AnimationClip iClip, string iName) {
-			mStates[iName] = new AnimationState { name = iName, clip = iClip };
+			mStates[iName] = new AnimationState { clip = iClip };
 			if(mClip == null) { mClip = iClip; }
 		}
 
@@ -55,7 +55,10 @@ namespace UnityEngine {
 			AnimationState lState = this[iName];
 			if(lState == null) { return false; }
 			foreach(AnimationState lOther in mStates.Values) {
-				if(lOther != lState) { stop(lOther); }
+				if(lOther != lState) {
+					lOther.enabled = false;
+					lOther.time = 0f;
+				}
 			}
 			if(!lState.isPlaying) {
 				lState.time = 0f;
@@ -63,16 +66,6 @@ namespace UnityEngine {
 				lState.enabled = true;
 			}
 			return true;
-		}
-
-		/// <summary>Stops every state and rewinds it.</summary>
-		public void Stop() {
-			foreach(AnimationState lState in mStates.Values) { stop(lState); }
-		}
-
-		private static void stop(AnimationState iState) {
-			iState.enabled = false;
-			iState.time = 0f;
 		}
 
 		/// <summary>Advances the played states of every enabled Animation in the scene.</summary>

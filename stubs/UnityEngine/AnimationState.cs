@@ -5,7 +5,6 @@ namespace UnityEngine {
 	/// end; callers clamp it and play backwards with a negative speed).
 	/// </summary>
 	public class AnimationState {
-		public string name;
 		public AnimationClip clip;
 		public float time;
 		public float speed = 1f;

@@ -5,12 +5,9 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		internal static string sLoadedLevelName = "";
-
-		public static string loadedLevelName => sLoadedLevelName;
+		/// <summary>The last level LoadLevel loaded ("" before the first).</summary>
+		public static string loadedLevelName => EngineHost.LoadedLevels.Count > 0 ? EngineHost.LoadedLevels[^1] : "";
 		public static RuntimePlatform platform => RuntimePlatform.Android;
-		public static bool isEditor => false;
-		public static bool isPlaying => true;
 		public static SystemLanguage systemLanguage => EngineHost.Language;
 		public static string persistentDataPath { get { Directory.CreateDirectory(EngineHost.PersistentDataPath); return EngineHost.PersistentDataPath; } }
 

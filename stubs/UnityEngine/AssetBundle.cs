@@ -5,7 +5,7 @@
 //	Sprite            (or Texture2D: the type of mainAsset)
 //	<asset name>
 //	<width> <height>  (pixels, integers)
-// A Sprite covers the whole texture with its pivot at the centre. Anything else is "not an asset bundle".
+// A Sprite covers the whole texture. Anything else is "not an asset bundle".
 using System;
 using System.Text;
 
@@ -18,7 +18,7 @@ namespace UnityEngine {
 
 		/// <summary>Frees the bundle; with iUnloadAllLoadedObjects its loaded asset is destroyed too.</summary>
 		public void Unload(bool iUnloadAllLoadedObjects) {
-			if(iUnloadAllLoadedObjects && mainAsset != null) { DestroyImmediate(mainAsset); }
+			if(iUnloadAllLoadedObjects && mainAsset != null) { mainAsset.mDestroyed = true; }
 			mainAsset = null;
 		}
 

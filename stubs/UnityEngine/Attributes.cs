@@ -6,9 +6,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
 
-	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Class)]
-	public sealed class HideInInspector : Attribute { }
-
 	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
 	public sealed class ContextMenu : Attribute { public ContextMenu(string iItemName) { } }
 
@@ -19,9 +16,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
-		public RequireComponent(Type iType0) { m_Type0 = iType0; }
-		public RequireComponent(Type iType0, Type iType1) { m_Type0 = iType0; m_Type1 = iType1; }
-		public RequireComponent(Type iType0, Type iType1, Type iType2) { m_Type0 = iType0; m_Type1 = iType1; m_Type2 = iType2; }
+		internal readonly Type mType;
+		public RequireComponent(Type iType) { mType = iType; }
 	}
 }

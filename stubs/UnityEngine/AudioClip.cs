@@ -1,7 +1,5 @@
-// Engine stand-in (UnityEngine): a sound clip; the stand-in keeps only its name and length (set by the host).
+// Engine stand-in (UnityEngine): a sound clip; the stand-in keeps only its name.
 namespace UnityEngine {
-	/// <summary>A sound of a given length in seconds (the host sets it).</summary>
-	public class AudioClip : Object {
-		public float length { get; set; }
-	}
+	/// <summary>A sound (no samples and no length in the stand-in).</summary>
+	public class AudioClip : Object {}
 }

@@ -1,8 +1,8 @@
 // Engine stand-in (UnityEngine): plays sound clips (silently); every Play/PlayOneShot is logged in EngineHost.AudioLog.
 namespace UnityEngine {
 	/// <summary>
-	/// Plays clips in unscaled time: a looping clip until Stop, otherwise for the clip's length. Nothing is heard;
-	/// each Play/PlayOneShot appends the clip's name to EngineHost.AudioLog.
+	/// Plays clips. Nothing is heard and clips have no length, so only a looping clip is still playing after Play
+	/// (until Stop); each Play/PlayOneShot appends the clip's name to EngineHost.AudioLog.
 	/// </summary>
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
@@ -10,35 +10,26 @@ namespace UnityEngine {
 		public bool loop;
 
 		private bool mPlaying;
-		private double mEnd, mOneShotEnd;
 
-		/// <summary>Playing its clip (looping, or within the clip's length) or a one-shot, on an active, enabled source.</summary>
+		/// <summary>Playing a looping clip on an active, enabled source.</summary>
 		public bool isPlaying {
-			get {
-				if(!isActiveAndEnabled) { return false; }
-				return (mPlaying && (loop || Time.sUnscaledTime < mEnd)) || Time.sUnscaledTime < mOneShotEnd;
-			}
+			get { return mPlaying && loop && enabled && gameObject.activeInHierarchy; }
 		}
 
 		/// <summary>Plays the clip from the start.</summary>
 		public void Play() {
 			if(clip == null) { return; }
 			mPlaying = true;
-			mEnd = Time.sUnscaledTime + clip.length;
 			EngineHost.AudioLog.Add(clip.name);
 		}
 
-		/// <summary>Stops the clip and any one-shots.</summary>
 		public void Stop() {
 			mPlaying = false;
-			mOneShotEnd = 0;
 		}
 
 		/// <summary>Plays the clip once over whatever plays, without changing clip.</summary>
 		public void PlayOneShot(AudioClip iClip, float iVolumeScale = 1f) {
-			if(iClip == null) { return; }
-			mOneShotEnd = System.Math.Max(mOneShotEnd, Time.sUnscaledTime + iClip.length);
-			EngineHost.AudioLog.Add(iClip.name);
+			if(iClip != null) { EngineHost.AudioLog.Add(iClip.name); }
 		}
 	}
 }

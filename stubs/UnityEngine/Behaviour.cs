@@ -11,6 +11,5 @@ namespace UnityEngine
 			get => mEnabled;
 			set { if (mEnabled == value) return; mEnabled = value; EngineCore.refresh(this); }
 		}
-		public bool isActiveAndEnabled => mEnabled && mGameObject.activeInHierarchy;
 	}
 }

@@ -3,15 +3,12 @@ namespace UnityEngine {
 	/// <summary>A camera; the game's is orthographic, one world unit a screen pixel, world (0,0) at the screen centre.</summary>
 	public class Camera : Behaviour {
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public bool orthographic = true;
 
 		/// <summary>The first enabled camera on an active object tagged "MainCamera", or null.</summary>
 		public static Camera main {
 			get {
 				foreach(Camera lCamera in FindObjectsOfType<Camera>()) {
-					if(lCamera.enabled && lCamera.gameObject.activeInHierarchy && lCamera.gameObject.tag == "MainCamera") {
-						return lCamera;
-					}
+					if(lCamera.enabled && lCamera.tag == "MainCamera") { return lCamera; }
 				}
 				return null;
 			}
@@ -19,9 +16,7 @@ namespace UnityEngine {
 
 		/// <summary>A ray from the screen point (pixels, origin bottom-left) into the scene along +z.</summary>
 		public Ray ScreenPointToRay(Vector3 iScreenPoint) {
-			return new Ray(
-				new Vector3(iScreenPoint.x - Screen.width / 2, iScreenPoint.y - Screen.height / 2, transform.position.z),
-				new Vector3(0, 0, 1));
+			return new Ray { origin = new Vector3(iScreenPoint.x - Screen.width / 2, iScreenPoint.y - Screen.height / 2, transform.position.z) };
 		}
 
 		/// <summary>The screen point (pixels) of a world position; z is the distance in front of the camera.</summary>

@@ -4,7 +4,7 @@ using System.Collections;
 namespace UnityEngine
 {
 	/// <summary>A coroutine started by StartCoroutine; yielding it waits until it ends.</summary>
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour mOwner;
 		internal IEnumerator mRoutine;

@@ -7,17 +7,11 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object iMessage) => Console.WriteLine(iMessage);
-		public static void Log(object iMessage, Object iContext) => Log(iMessage);
 		public static void LogWarning(object iMessage) => Console.WriteLine("Warning: " + iMessage);
-		public static void LogWarning(object iMessage, Object iContext) => LogWarning(iMessage);
 		public static void LogError(object iMessage)
 		{
 			EngineHost.Errors.Add(iMessage?.ToString());
 			Console.WriteLine("Error: " + iMessage);
 		}
-		public static void LogError(object iMessage, Object iContext) => LogError(iMessage);
-		public static void LogException(Exception iException) => LogError(iException);
-		public static void LogFormat(string iFormat, params object[] iArgs) => Log(string.Format(iFormat, iArgs));
-		public static void LogErrorFormat(string iFormat, params object[] iArgs) => LogError(string.Format(iFormat, iArgs));
 	}
 }

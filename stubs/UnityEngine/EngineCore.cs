@@ -12,23 +12,13 @@ namespace UnityEngine
 	/// <summary>The engine's bookkeeping; EngineHost drives it a frame at a time.</summary>
 	internal static class EngineCore
 	{
-		/// <summary>A pending Invoke/InvokeRepeating.</summary>
-		internal sealed class Invocation
-		{
-			internal MonoBehaviour mOwner;
-			internal string mName;
-			internal double mAt;
-			internal float mRepeat;
-			internal int mFrame;
-		}
-
 		static readonly Assembly sEngine = typeof(Object).Assembly;
 		internal static readonly List<GameObject> sObjects = new List<GameObject>();
-		internal static readonly List<MonoBehaviour> sBehaviours = new List<MonoBehaviour>();
-		internal static readonly List<Coroutine> sCoroutines = new List<Coroutine>();
-		internal static readonly List<Invocation> sInvokes = new List<Invocation>();
-		/// <summary>Objects to destroy and when (scaled time; -1: at the end of this frame).</summary>
-		static readonly List<(Object mObject, double mAt)> sDestroys = new List<(Object, double)>();
+		static readonly List<Coroutine> sCoroutines = new List<Coroutine>();
+		/// <summary>Pending Invokes: the script, the method, the time it is due and the frame it was asked in.</summary>
+		static readonly List<(MonoBehaviour mOwner, string mName, double mAt, int mFrame)> sInvokes = new List<(MonoBehaviour, string, double, int)>();
+		/// <summary>Objects to destroy at the end of this frame.</summary>
+		static readonly List<Object> sDestroys = new List<Object>();
 		internal static string sPendingLevel;
 		static readonly Dictionary<(Type, string), MethodInfo> sMethods = new Dictionary<(Type, string), MethodInfo>();
 		static readonly Dictionary<Type, FieldInfo[]> sFields = new Dictionary<Type, FieldInfo[]>();
@@ -37,8 +27,10 @@ namespace UnityEngine
 		{
 			iComponent.mGameObject = iObject;
 			iObject.mComponents.Add(iComponent);
-			if (iComponent is MonoBehaviour b) sBehaviours.Add(b);
 		}
+
+		/// <summary>Every script on an object that is not destroyed, object by object in the order they were made.</summary>
+		static MonoBehaviour[] behaviours() => sObjects.SelectMany(g => g.mComponents.OfType<MonoBehaviour>()).ToArray();
 
 		/// <summary>The object and all below it, depth first.</summary>
 		internal static List<GameObject> tree(GameObject iRoot, List<GameObject> iList = null)
@@ -49,16 +41,10 @@ namespace UnityEngine
 			return iList;
 		}
 
-		internal static IEnumerable<GameObject> sceneObjects() => sObjects.Where(g => !g.mDestroyed && g.live).ToArray();
+		internal static IEnumerable<GameObject> sceneObjects() => sObjects.Where(g => g.live).ToArray();
 
-		internal static IEnumerable<Object> findAll(Type iType)
-		{
-			foreach (GameObject g in sceneObjects())
-			{
-				if (iType.IsInstanceOfType(g)) yield return g;
-				foreach (Component c in g.mComponents) if (iType.IsInstanceOfType(c)) yield return c;
-			}
-		}
+		/// <summary>The components of the type on active scene objects.</summary>
+		internal static IEnumerable<T> findAll<T>() => sceneObjects().SelectMany(g => g.mComponents.OfType<T>());
 
 		// ---- messages ----
 
@@ -82,18 +68,14 @@ namespace UnityEngine
 			}
 			catch (Exception e)
 			{
-				Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
+				Debug.LogError(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
 				return null;
 			}
 		}
 
-		static object convert(object iValue, Type iType)
-		{
-			if (iValue == null) return iType.IsValueType ? Activator.CreateInstance(iType) : null;
-			if (iType.IsInstanceOfType(iValue) || !(iValue is IConvertible)) return iValue;
-			if (iType.IsEnum) return Enum.ToObject(iType, iValue);
-			return iType.IsPrimitive || iType == typeof(string) ? Convert.ChangeType(iValue, iType, CultureInfo.InvariantCulture) : iValue;
-		}
+		/// <summary>A number converted to a parameter of another number type (SendMessage("SetTime", anInt) to a float).</summary>
+		static object convert(object iValue, Type iType) => iValue != null && iType.IsPrimitive && !iType.IsInstanceOfType(iValue)
+			? Convert.ChangeType(iValue, iType, CultureInfo.InvariantCulture) : iValue;
 
 		/// <summary>Sends a message to one script: false when it has no such method. A returned IEnumerator runs as a coroutine.</summary>
 		internal static bool call(MonoBehaviour iTarget, string iName, object iValue = null)
@@ -134,14 +116,14 @@ namespace UnityEngine
 		/// <summary>Sends a message to every script that is awake and in the scene.</summary>
 		internal static void broadcast(string iName, object iValue = null)
 		{
-			foreach (MonoBehaviour b in sBehaviours.ToArray())
-				if (b.mAwoken && !b.mDestroyed && b.mGameObject.live) call(b, iName, iValue);
+			foreach (MonoBehaviour b in behaviours())
+				if (b.mAwoken && b.mGameObject.live) call(b, iName, iValue);
 		}
 
 		/// <summary>Start for scripts that have not started, then Update, for the scripts running at the start of the frame.</summary>
 		internal static void update()
 		{
-			MonoBehaviour[] lList = sBehaviours.ToArray();
+			MonoBehaviour[] lList = behaviours();
 			foreach (MonoBehaviour b in lList)
 				if (b.mRunning && !b.mStarted) { b.mStarted = true; call(b, "Start"); }
 			foreach (MonoBehaviour b in lList)
@@ -150,7 +132,7 @@ namespace UnityEngine
 
 		internal static void lateUpdate()
 		{
-			foreach (MonoBehaviour b in sBehaviours.ToArray())
+			foreach (MonoBehaviour b in behaviours())
 				if (b.mRunning && b.mStarted) call(b, "LateUpdate");
 		}
 
@@ -261,25 +243,18 @@ namespace UnityEngine
 
 		// ---- instantiate ----
 
-		/// <summary>A deep copy of the object's tree (or of a plain object); the copy of a GameObject is a scene object
-		/// that is awake (and enabled, if active) before this returns.</summary>
-		internal static Object instantiate(Object iOriginal, Vector3? iPosition, Quaternion? iRotation)
+		/// <summary>A deep copy of the tree of a GameObject or of a component's object, placed at the original's world
+		/// position and rotation; the copy is a scene object that is awake (and enabled, if active) before this returns.</summary>
+		internal static Object instantiate(Object iOriginal)
 		{
-			GameObject lSource = iOriginal as GameObject ?? (iOriginal as Component)?.mGameObject;
-			if (lSource == null)
-			{
-				Object lCopy = (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(iOriginal, null);
-				lCopy.newId();
-				lCopy.name = iOriginal.name + "(Clone)";
-				return lCopy;
-			}
+			GameObject lSource = iOriginal as GameObject ?? ((Component)iOriginal).mGameObject;
 			Dictionary<object, object> lMap = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			List<(Component, Component)> lPairs = new List<(Component, Component)>();
 			GameObject lRoot = cloneTree(lSource.mTransform, null, lMap, lPairs);
 			foreach ((Component s, Component d) in lPairs) copyFields(s, d, lMap);
 			lRoot.name = lSource.name + "(Clone)";
-			lRoot.mTransform.localPosition = iPosition ?? lSource.mTransform.position;
-			lRoot.mTransform.localRotation = iRotation ?? lSource.mTransform.rotation;
+			lRoot.mTransform.localPosition = lSource.mTransform.position;
+			lRoot.mTransform.localRotation = lSource.mTransform.rotation;
 			lRoot.mAsset = false;
 			refresh(lRoot);
 			return (Object)lMap[iOriginal];
@@ -288,7 +263,7 @@ namespace UnityEngine
 		static GameObject cloneTree(Transform iSource, Transform iParent, Dictionary<object, object> iMap, List<(Component, Component)> iPairs)
 		{
 			GameObject s = iSource.mGameObject;
-			GameObject g = new GameObject(s.name) { tag = s.tag, layer = s.layer, mActive = s.mActive };
+			GameObject g = new GameObject(s.name) { tag = s.tag, mActive = s.mActive };
 			if (iParent == null) g.mAsset = true; // no messages until the whole copy is built
 			else { g.mTransform.mParent = iParent; iParent.mChildren.Add(g.mTransform); }
 			iMap[s] = g;
@@ -308,18 +283,15 @@ namespace UnityEngine
 
 		// ---- destroy ----
 
-		internal static void destroyLater(Object iObject, float iDelay)
-		{
-			if (!(iObject is null)) sDestroys.Add((iObject, iDelay > 0f ? Time.sTime + iDelay : -1));
-		}
+		internal static void destroyLater(Object iObject) => sDestroys.Add(iObject);
 
-		/// <summary>The destroys that are due, including those requested while running them.</summary>
+		/// <summary>The pending destroys, including those requested while running them.</summary>
 		internal static void runDestroys()
 		{
-			for (int i; (i = sDestroys.FindIndex(d => d.mAt <= Time.sTime + 1e-6)) >= 0;)
+			while (sDestroys.Count > 0)
 			{
-				Object o = sDestroys[i].mObject;
-				sDestroys.RemoveAt(i);
+				Object o = sDestroys[0];
+				sDestroys.RemoveAt(0);
 				destroyNow(o);
 			}
 		}
@@ -344,7 +316,6 @@ namespace UnityEngine
 				}
 				sObjects.RemoveAll(x => x.mDestroyed);
 			}
-			else if (iObject is Transform) Debug.LogError("Destroying the transform component is not allowed.");
 			else if (iObject is Component c)
 			{
 				c.mDying = true;
@@ -360,7 +331,6 @@ namespace UnityEngine
 		{
 			iComponent.mDestroyed = true;
 			if (!(iComponent is MonoBehaviour b)) return;
-			sBehaviours.RemoveAll(x => ReferenceEquals(x, b)); // List.Remove would match any destroyed object
 			stopCoroutines(c => ReferenceEquals(c.mOwner, b));
 			sInvokes.RemoveAll(i => ReferenceEquals(i.mOwner, b));
 		}
@@ -373,7 +343,6 @@ namespace UnityEngine
 			sPendingLevel = null;
 			foreach (GameObject g in sObjects.ToArray())
 				if (g.mTransform.mParent == null && !g.mKeep && !g.mAsset) destroyNow(g);
-			Application.sLoadedLevelName = lLevel;
 			EngineHost.LoadedLevels.Add(lLevel);
 			EngineHost.OnLoadLevel?.Invoke(lLevel);
 		}
@@ -389,7 +358,6 @@ namespace UnityEngine
 				foreach (Component c in g.mComponents) c.mDestroyed = true;
 			}
 			sObjects.Clear();
-			sBehaviours.Clear();
 			sCoroutines.Clear();
 			sInvokes.Clear();
 			sDestroys.Clear();
@@ -415,7 +383,7 @@ namespace UnityEngine
 		{
 			bool lMore;
 			try { lMore = c.mRoutine.MoveNext(); }
-			catch (Exception e) { Debug.LogException(e); lMore = false; }
+			catch (Exception e) { Debug.LogError(e); lMore = false; }
 			if (c.mDone) return;
 			if (!lMore)
 			{
@@ -440,9 +408,7 @@ namespace UnityEngine
 				case WaitForSeconds _: return Time.sTime + 1e-5 >= c.mUntil;
 				case Coroutine n: return n.mDone;
 				case CustomYieldInstruction y: return !y.keepWaiting;
-				default:
-					PropertyInfo p = c.mWait.GetType().GetProperty("isDone");
-					return p == null || (bool)p.GetValue(c.mWait);
+				default: return true; // AsyncOperation: done at once
 			}
 		}
 
@@ -452,18 +418,18 @@ namespace UnityEngine
 			sCoroutines.RemoveAll(iWhich);
 		}
 
-		internal static void invokeLater(MonoBehaviour iOwner, string iName, float iDelay, float iRepeat)
-			=> sInvokes.Add(new Invocation { mOwner = iOwner, mName = iName, mAt = Time.sTime + iDelay, mRepeat = iRepeat, mFrame = Time.sFrameCount });
+		internal static void invokeLater(MonoBehaviour iOwner, string iName, float iDelay)
+			=> sInvokes.Add((iOwner, iName, Time.sTime + iDelay, Time.sFrameCount));
 
 		/// <summary>Resumes the coroutines whose wait is over, then calls the Invokes that are due.</summary>
 		internal static void runCoroutinesAndInvokes()
 		{
 			foreach (Coroutine c in sCoroutines.ToArray())
 				if (!c.mDone && ready(c)) step(c);
-			foreach (Invocation i in sInvokes.ToArray())
+			foreach (var i in sInvokes.ToArray())
 			{
-				if (!sInvokes.Contains(i) || Time.sFrameCount <= i.mFrame || Time.sTime + 1e-5 < i.mAt) continue;
-				if (i.mRepeat > 0f) i.mAt += i.mRepeat; else sInvokes.Remove(i);
+				if (Time.sFrameCount <= i.mFrame || Time.sTime + 1e-5 < i.mAt) continue;
+				sInvokes.Remove(i);
 				if (!call(i.mOwner, i.mName))
 					Debug.LogError("Trying to Invoke method: " + i.mOwner.GetType().Name + "." + i.mName + " couldn't be called.");
 			}

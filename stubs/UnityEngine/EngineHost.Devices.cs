@@ -60,7 +60,7 @@ namespace UnityEngine {
 			Frame();
 		}
 
-		static partial void resetDevices() {
+		static void resetDevices() {
 			sFingers.Clear();
 			Input.sTouches.Clear();
 			Input.sMousePosition = Vector3.zero;
@@ -69,7 +69,7 @@ namespace UnityEngine {
 		}
 
 		/// <summary>Turns the fingers into this frame's touches: Began, then Moved or Stationary, Ended after the release.</summary>
-		static partial void beginFrameDevices() {
+		static void beginFrameDevices() {
 			Input.sTouches.Clear();
 			foreach(Finger lFinger in sFingers.ToArray()) {
 				Touch lTouch = new Touch { fingerId = lFinger.mId, position = lFinger.mPosition };
@@ -89,10 +89,6 @@ namespace UnityEngine {
 				Input.sTouches.Add(lTouch);
 			}
 			if(Input.sTouches.Count > 0) { Input.sMousePosition = Input.sTouches[0].position; }
-		}
-
-		static partial void advanceDevices(float iDeltaTime) {
-			Animation.advanceAll(iDeltaTime);
 		}
 	}
 }

@@ -17,7 +17,7 @@ namespace UnityEngine
 		public static string PersistentDataPath = Path.Combine(Directory.GetCurrentDirectory(), "PlayerData");
 		/// <summary>Builds the objects of a level that Application.LoadLevel loads (called with its name).</summary>
 		public static Action<string> OnLoadLevel;
-		/// <summary>Every level name loaded, in order.</summary>
+		/// <summary>Every level name loaded, in order (Application.loadedLevelName is the last).</summary>
 		public static readonly List<string> LoadedLevels = new List<string>();
 		/// <summary>Every URL passed to Application.OpenURL.</summary>
 		public static readonly List<string> OpenedUrls = new List<string>();
@@ -25,10 +25,6 @@ namespace UnityEngine
 		public static readonly List<string> Errors = new List<string>();
 		/// <summary>Application.systemLanguage.</summary>
 		public static SystemLanguage Language = SystemLanguage.English;
-
-		static partial void resetDevices();
-		static partial void beginFrameDevices();
-		static partial void advanceDevices(float iDeltaTime);
 
 		/// <summary>Destroys every object, clears time, levels, logs, hooks and the devices' state (settings stay).</summary>
 		public static void Reset()
@@ -40,7 +36,6 @@ namespace UnityEngine
 			OpenedUrls.Clear();
 			Errors.Clear();
 			OnLoadLevel = null;
-			Application.sLoadedLevelName = "";
 			resetDevices();
 		}
 
@@ -51,7 +46,7 @@ namespace UnityEngine
 			Time.advance(FrameTime);
 			EngineCore.update();
 			EngineCore.runCoroutinesAndInvokes();
-			advanceDevices(Time.deltaTime);
+			Animation.advanceAll(Time.deltaTime);
 			EngineCore.lateUpdate();
 			EngineCore.runDestroys();
 			EngineCore.runLevelLoad();

@@ -14,9 +14,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool mActive = true, mAsset, mKeep;
 
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string iName)
 		{
 			name = iName;
@@ -24,20 +22,13 @@ namespace UnityEngine
 			EngineCore.attach(this, mTransform);
 			EngineCore.sObjects.Add(this);
 		}
-		public GameObject(string iName, params Type[] iComponents) : this(iName)
-		{
-			foreach (Type lType in iComponents) AddComponent(lType);
-		}
 
 		public Transform transform => mTransform;
-		public GameObject gameObject => this;
 		public bool activeSelf => mActive;
 		public bool activeInHierarchy => mActive && (mTransform.mParent == null || mTransform.mParent.mGameObject.activeInHierarchy);
 		internal bool isAsset => mTransform.root.mGameObject.mAsset;
 		/// <summary>Whether the object takes part in the scene: alive, active in the hierarchy and not an asset.</summary>
 		internal bool live => !mDying && activeInHierarchy && !isAsset;
-		public bool CompareTag(string iTag) => tag == iTag;
-		public Animation animation => GetComponent<Animation>();
 		public Collider collider => GetComponent<Collider>();
 
 		public void SetActive(bool iActive)
@@ -49,24 +40,16 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 		public Component GetComponent(Type iType) => mComponents.FirstOrDefault(iType.IsInstanceOfType);
-		public T[] GetComponents<T>() => mComponents.OfType<T>().ToArray();
 		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool iIncludeInactive = false)
 			=> EngineCore.tree(this).Where(g => iIncludeInactive || g.activeInHierarchy).SelectMany(g => g.mComponents.OfType<T>()).ToArray();
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = mTransform; t != null; t = t.mParent)
-				if (t.mGameObject.GetComponent(typeof(T)) is Component c) return (T)(object)c;
-			return default;
-		}
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		/// <summary>Adds the component (and those it requires) with serialized defaults; Awake/OnEnable if the object is live.</summary>
 		public Component AddComponent(Type iType)
 		{
 			foreach (RequireComponent r in iType.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type lNeeded in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (lNeeded != null && GetComponent(lNeeded) == null) AddComponent(lNeeded);
+				if (GetComponent(r.mType) == null) AddComponent(r.mType);
 			Component lComponent = (Component)Activator.CreateInstance(iType, true);
 			EngineCore.applyDefaults(lComponent, 0);
 			EngineCore.attach(this, lComponent);
@@ -87,10 +70,10 @@ namespace UnityEngine
 		}
 		public void SendMessage(string iName, SendMessageOptions iOptions) => SendMessage(iName, null, iOptions);
 
-		/// <summary>The first active scene object with the name, or with the path "a/b/c" from a root.</summary>
+		/// <summary>The first active scene object with the name, or with the path "a/b/c" from it.</summary>
 		public static GameObject Find(string iName)
 		{
-			string[] lParts = iName.Trim('/').Split('/');
+			string[] lParts = iName.Split('/');
 			foreach (GameObject g in EngineCore.sceneObjects())
 			{
 				if (g.name != lParts[0]) continue;
@@ -99,8 +82,5 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string iTag) => FindGameObjectsWithTag(iTag).FirstOrDefault();
-		public static GameObject FindGameObjectWithTag(string iTag) => FindWithTag(iTag);
-		public static GameObject[] FindGameObjectsWithTag(string iTag) => EngineCore.sceneObjects().Where(g => g.tag == iTag).ToArray();
 	}
 }

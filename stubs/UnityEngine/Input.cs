@@ -19,11 +19,6 @@ namespace UnityEngine {
 
 		public static bool GetMouseButtonUp(int iButton) { return firstPhase(iButton) == TouchPhase.Ended; }
 
-		public static bool GetMouseButton(int iButton) {
-			TouchPhase? lPhase = firstPhase(iButton);
-			return lPhase.HasValue && lPhase != TouchPhase.Ended && lPhase != TouchPhase.Canceled;
-		}
-
 		private static TouchPhase? firstPhase(int iButton) {
 			if(iButton != 0 || sTouches.Count == 0) { return null; }
 			return sTouches[0].phase;

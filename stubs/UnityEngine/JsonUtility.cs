@@ -1,13 +1,11 @@
-// Engine stand-in (UnityEngine): JSON of plain objects, handed on to System.Text.Json (fields included).
+// Engine stand-in (UnityEngine): JSON into plain objects, handed on to System.Text.Json (fields included).
 using System.Text.Json;
 
 namespace UnityEngine {
-	/// <summary>JSON to and from plain objects with public fields.</summary>
+	/// <summary>JSON into plain objects with public fields.</summary>
 	public static class JsonUtility {
 		private static readonly JsonSerializerOptions sOptions = new JsonSerializerOptions { IncludeFields = true };
 
 		public static T FromJson<T>(string iJson) { return JsonSerializer.Deserialize<T>(iJson, sOptions); }
-
-		public static string ToJson(object iObject) { return JsonSerializer.Serialize(iObject, iObject.GetType(), sOptions); }
 	}
 }

@@ -10,8 +10,6 @@ namespace UnityEngine
 		/// <summary>mAwoken: Awake ran; mRunning: OnEnable ran and OnDisable not since; mStarted: Start ran.</summary>
 		[NonSerialized] internal bool mAwoken, mRunning, mStarted;
 
-		public static void print(object iMessage) => Debug.Log(iMessage);
-
 		/// <summary>Runs the routine to its first yield now, then once a frame after Update while it waits.</summary>
 		public Coroutine StartCoroutine(IEnumerator iRoutine) => EngineCore.startCoroutine(this, iRoutine, null);
 		public Coroutine StartCoroutine(string iName, object iValue = null)
@@ -21,15 +19,9 @@ namespace UnityEngine
 			return EngineCore.invoke(this, m, iValue) is IEnumerator e ? EngineCore.startCoroutine(this, e, iName) : null;
 		}
 		public void StopCoroutine(string iName) => EngineCore.stopCoroutines(c => ReferenceEquals(c.mOwner, this) && c.mName == iName);
-		public void StopCoroutine(IEnumerator iRoutine) => EngineCore.stopCoroutines(c => ReferenceEquals(c.mOwner, this) && c.mRoutine == iRoutine);
-		public void StopCoroutine(Coroutine iCoroutine) => EngineCore.stopCoroutines(c => ReferenceEquals(c, iCoroutine));
 		public void StopAllCoroutines() => EngineCore.stopCoroutines(c => ReferenceEquals(c.mOwner, this));
 
 		/// <summary>Calls the method by name after iDelay seconds of scaled time (at the earliest the next frame).</summary>
-		public void Invoke(string iName, float iDelay) => EngineCore.invokeLater(this, iName, iDelay, 0f);
-		public void InvokeRepeating(string iName, float iDelay, float iRepeat) => EngineCore.invokeLater(this, iName, iDelay, iRepeat);
-		public void CancelInvoke() => EngineCore.sInvokes.RemoveAll(i => ReferenceEquals(i.mOwner, this));
-		public void CancelInvoke(string iName) => EngineCore.sInvokes.RemoveAll(i => ReferenceEquals(i.mOwner, this) && i.mName == iName);
-		public bool IsInvoking(string iName) => EngineCore.sInvokes.Exists(i => ReferenceEquals(i.mOwner, this) && i.mName == iName);
+		public void Invoke(string iName, float iDelay) => EngineCore.invokeLater(this, iName, iDelay);
 	}
 }

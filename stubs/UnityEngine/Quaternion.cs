@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-	public struct Quaternion : IEquatable<Quaternion>
+	public struct Quaternion
 	{
 		public float x, y, z, w;
 
@@ -11,16 +11,15 @@ namespace UnityEngine
 
 		public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
-		public static Quaternion AngleAxis(float iAngle, Vector3 iAxis)
+		/// <summary>The rotation by iAngle degrees about a unit axis.</summary>
+		static Quaternion angleAxis(float iAngle, Vector3 iAxis)
 		{
-			Vector3 n = iAxis.normalized;
-			float h = iAngle * Mathf.Deg2Rad * 0.5f, s = Mathf.Sin(h);
-			return new Quaternion(n.x * s, n.y * s, n.z * s, Mathf.Cos(h));
+			float h = iAngle * (MathF.PI / 180f) * 0.5f, s = (float)Math.Sin(h);
+			return new Quaternion(iAxis.x * s, iAxis.y * s, iAxis.z * s, (float)Math.Cos(h));
 		}
 
 		public static Quaternion Euler(float iX, float iY, float iZ)
-			=> AngleAxis(iY, Vector3.up) * AngleAxis(iX, Vector3.right) * AngleAxis(iZ, Vector3.forward);
-		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
+			=> angleAxis(iY, new Vector3(0f, 1f, 0f)) * angleAxis(iX, new Vector3(1f, 0f, 0f)) * angleAxis(iZ, new Vector3(0f, 0f, 1f));
 
 		public Vector3 eulerAngles
 		{
@@ -29,17 +28,16 @@ namespace UnityEngine
 				// Rotation matrix entries for R = Ry * Rx * Rz.
 				float r12 = 2f * (y * z - w * x), r02 = 2f * (x * z + w * y), r22 = 1f - 2f * (x * x + y * y);
 				float r10 = 2f * (x * y + w * z), r11 = 1f - 2f * (x * x + z * z);
-				float ex = Mathf.Asin(Mathf.Clamp(-r12, -1f, 1f)), ey, ez;
-				if (Mathf.Abs(r12) < 0.99999f) { ey = Mathf.Atan2(r02, r22); ez = Mathf.Atan2(r10, r11); }
-				else { ey = Mathf.Atan2(-2f * (x * z - w * y), 1f - 2f * (y * y + z * z)); ez = 0f; }
+				float ex = (float)Math.Asin(Math.Clamp(-r12, -1f, 1f)), ey, ez;
+				if (Math.Abs(r12) < 0.99999f) { ey = (float)Math.Atan2(r02, r22); ez = (float)Math.Atan2(r10, r11); }
+				else { ey = (float)Math.Atan2(-2f * (x * z - w * y), 1f - 2f * (y * y + z * z)); ez = 0f; }
 				return new Vector3(norm(ex), norm(ey), norm(ez));
 			}
-			set { this = Euler(value); }
 		}
 
 		static float norm(float iRad)
 		{
-			float d = iRad * Mathf.Rad2Deg;
+			float d = iRad * (180f / MathF.PI);
 			d = (float)Math.Round(d, 4);
 			if (d < 0f) d += 360f;
 			return d >= 360f ? d - 360f : d;
@@ -50,28 +48,6 @@ namespace UnityEngine
 			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
 			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
 		}
-
-		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-
-		public static float Angle(Quaternion a, Quaternion b)
-			=> Mathf.Acos(Mathf.Min(Mathf.Abs(Dot(a, b)), 1f)) * 2f * Mathf.Rad2Deg;
-
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
-		public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-		{
-			float d = Dot(a, b);
-			if (d < 0f) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
-			float wa = 1f - t, wb = t;
-			if (d < 0.9995f)
-			{
-				float th = Mathf.Acos(d), s = Mathf.Sin(th);
-				wa = Mathf.Sin((1f - t) * th) / s; wb = Mathf.Sin(t * th) / s;
-			}
-			Quaternion q = new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-			float n = Mathf.Sqrt(Dot(q, q));
-			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
-		}
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => Slerp(a, b, t);
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
@@ -85,13 +61,5 @@ namespace UnityEngine
 			Vector3 t = 2f * Vector3.Cross(u, v);
 			return v + q.w * t + Vector3.Cross(u, t);
 		}
-
-		public static bool operator ==(Quaternion a, Quaternion b) => Mathf.Abs(Dot(a, b)) > 0.999999f;
-		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
-
-		public bool Equals(Quaternion o) => x == o.x && y == o.y && z == o.z && w == o.w;
-		public override bool Equals(object o) => o is Quaternion q && Equals(q);
-		public override int GetHashCode() => HashCode.Combine(x, y, z, w);
-		public override string ToString() => FormattableString.Invariant($"({x:F1}, {y:F1}, {z:F1}, {w:F1})");
 	}
 }

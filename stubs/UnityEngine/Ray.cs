@@ -1,15 +1,7 @@
-// Engine stand-in (UnityEngine): a ray with an origin and a direction.
+// Engine stand-in (UnityEngine): a ray from the camera into the scene.
 namespace UnityEngine {
-	/// <summary>A half line from origin along direction.</summary>
+	/// <summary>A half line from origin along +z (the only direction the stand-in's orthographic camera casts).</summary>
 	public struct Ray {
 		public Vector3 origin;
-		public Vector3 direction;
-
-		public Ray(Vector3 iOrigin, Vector3 iDirection) {
-			origin = iOrigin;
-			direction = iDirection;
-		}
-
-		public Vector3 GetPoint(float iDistance) { return origin + direction * iDistance; }
 	}
 }

@@ -15,27 +15,20 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> sAssets = new Dictionary<string, Object>();
 
-		public static T Load<T>(string iPath) where T : Object => (T)Load(iPath, typeof(T));
-		public static Object Load(string iPath) => Load(iPath, typeof(GameObject));
-
-		public static Object Load(string iPath, Type iType)
+		public static T Load<T>(string iPath) where T : Object
 		{
 			string lName = iPath.Substring(iPath.LastIndexOf('/') + 1);
-			bool lPrefab = iType == typeof(Object) || iType == typeof(GameObject) || typeof(Component).IsAssignableFrom(iType);
-			string lKey = lPrefab ? iPath : iPath + "|" + iType.FullName;
+			bool lPrefab = typeof(Component).IsAssignableFrom(typeof(T));
+			string lKey = lPrefab ? iPath : iPath + "|" + typeof(T).FullName;
 			if (!sAssets.TryGetValue(lKey, out Object lAsset) || !lAsset)
 			{
-				if (lPrefab) lAsset = new GameObject(lName) { mAsset = true };
-				else
-				{
-					lAsset = (Object)Activator.CreateInstance(iType, true);
-					lAsset.name = lName;
-				}
+				lAsset = lPrefab ? new GameObject(lName) { mAsset = true } : (Object)Activator.CreateInstance(typeof(T), true);
+				lAsset.name = lName;
 				sAssets[lKey] = lAsset;
 			}
-			if (!lPrefab || iType.IsInstanceOfType(lAsset)) return lAsset;
+			if (!lPrefab) return (T)lAsset;
 			GameObject lObject = (GameObject)lAsset;
-			return lObject.GetComponent(iType) ?? lObject.AddComponent(iType);
+			return lObject.GetComponent<T>() ?? (T)(Object)lObject.AddComponent(typeof(T));
 		}
 
 		/// <summary>Nothing to free in the stand-in; the asset stays loaded (null is fine).</summary>

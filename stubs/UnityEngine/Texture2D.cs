@@ -5,9 +5,6 @@ namespace UnityEngine {
 		public int width { get; private set; }
 		public int height { get; private set; }
 
-		/// <summary>An empty texture (the blank placeholder Resources.Load gives for a missing one).</summary>
-		private Texture2D() : this(0, 0) {}
-
 		public Texture2D(int iWidth, int iHeight) {
 			width = iWidth;
 			height = iHeight;

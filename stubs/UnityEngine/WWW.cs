@@ -17,18 +17,14 @@ namespace UnityEngine {
 
 		private readonly CancellationTokenSource mCancel = new CancellationTokenSource();
 		private readonly Task<byte[]> mTask;
-		private readonly bool mIsBundle;
 		private bool mFinished;
 		private byte[] mBytes;
 		private string mError;
 		private AssetBundle mAssetBundle;
 
-		public WWW(string iUrl) {
-			mTask = fetch(iUrl, null);
-		}
+		public WWW(string iUrl) : this(iUrl, null) {}
 
-		private WWW(string iUrl, int iVersion) {
-			mIsBundle = true;
+		private WWW(string iUrl, int? iVersion) {
 			mTask = fetch(iUrl, iVersion);
 		}
 
@@ -51,7 +47,6 @@ namespace UnityEngine {
 						mError = lError != null ? lError.Message : "cancelled";
 					} else {
 						mBytes = mTask.Result;
-						if(mIsBundle) { mAssetBundle = AssetBundle.read(mBytes); }
 					}
 				}
 				return mFinished;
@@ -68,7 +63,7 @@ namespace UnityEngine {
 		/// <summary>The downloaded data read as a stand-in asset bundle (see AssetBundle.cs); null if it is not one.</summary>
 		public AssetBundle assetBundle {
 			get {
-				if(mAssetBundle == null && bytes != null && AssetBundle.isBundle(mBytes)) { mAssetBundle = AssetBundle.read(mBytes); }
+				if(mAssetBundle == null && bytes != null) { mAssetBundle = AssetBundle.read(mBytes); }
 				return mAssetBundle;
 			}
 		}
