@@ -22,30 +22,8 @@ namespace UnityEngine {
 			mainAsset = null;
 		}
 
-		/// <summary>Whether the bytes are in the stand-in bundle format.</summary>
-		internal static bool isBundle(byte[] iBytes) { return parse(iBytes) != null; }
-
 		/// <summary>The bundle the bytes hold, or null when they are not a stand-in bundle.</summary>
 		internal static AssetBundle read(byte[] iBytes) {
-			string[] lLines = parse(iBytes);
-			if(lLines == null) { return null; }
-			string[] lSize = lLines[3].Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			Texture2D lTexture = new Texture2D(int.Parse(lSize[0]), int.Parse(lSize[1]));
-			lTexture.name = lLines[2];
-			AssetBundle lBundle = new AssetBundle();
-			lBundle.name = lLines[2];
-			if(lLines[1] == "Sprite") {
-				Sprite lSprite = Sprite.Create(lTexture, new Rect(0, 0, lTexture.width, lTexture.height), new Vector2(0.5f, 0.5f));
-				lSprite.name = lLines[2];
-				lBundle.mainAsset = lSprite;
-			} else {
-				lBundle.mainAsset = lTexture;
-			}
-			return lBundle;
-		}
-
-		/// <summary>The four lines of a well-formed bundle, or null.</summary>
-		private static string[] parse(byte[] iBytes) {
 			string[] lLines;
 			try {
 				lLines = new UTF8Encoding(false, true).GetString(iBytes).Replace("\r", "").Split('\n', StringSplitOptions.RemoveEmptyEntries);
@@ -56,7 +34,18 @@ namespace UnityEngine {
 			string[] lSize = lLines[3].Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			int lWidth, lHeight;
 			if(lSize.Length != 2 || !int.TryParse(lSize[0], out lWidth) || !int.TryParse(lSize[1], out lHeight)) { return null; }
-			return lLines;
+			Texture2D lTexture = new Texture2D(lWidth, lHeight);
+			lTexture.name = lLines[2];
+			AssetBundle lBundle = new AssetBundle();
+			lBundle.name = lLines[2];
+			if(lLines[1] == "Sprite") {
+				Sprite lSprite = Sprite.Create(lTexture, new Rect(0, 0, lWidth, lHeight), new Vector2(0.5f, 0.5f));
+				lSprite.name = lLines[2];
+				lBundle.mainAsset = lSprite;
+			} else {
+				lBundle.mainAsset = lTexture;
+			}
+			return lBundle;
 		}
 	}
 }

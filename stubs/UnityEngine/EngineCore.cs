@@ -97,7 +97,7 @@ namespace UnityEngine
 		/// <summary>Brings a script's state in line with its object: Awake once live, OnEnable/OnDisable as it starts/stops running.</summary>
 		internal static void refresh(Component iComponent)
 		{
-			if (!(iComponent is MonoBehaviour b) || b.mDestroyed || b.mGameObject == null) return;
+			if (!(iComponent is MonoBehaviour b) || b.mDestroyed) return;
 			bool live() => !b.mDying && b.mGameObject.live;
 			if (!b.mAwoken && live())
 			{

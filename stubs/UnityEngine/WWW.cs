@@ -86,7 +86,7 @@ namespace UnityEngine {
 				}
 			}
 			if(lCachePath != null) {
-				if(!AssetBundle.isBundle(lBytes)) { throw new InvalidDataException("not an asset bundle: " + iUrl); }
+				if(AssetBundle.read(lBytes) == null) { throw new InvalidDataException("not an asset bundle: " + iUrl); }
 				Directory.CreateDirectory(Path.GetDirectoryName(lCachePath));
 				File.WriteAllBytes(lCachePath, lBytes);
 			}
