@@ -57,8 +57,6 @@ public class BR_FSM<T_ID, T_TYPE> {
 	/// <returns>挙動ステートのインスタンス.</returns>
 	/// <param name="iStateID">型に対応させたファイナルステートのID引数.</param>
 	public BR_FSMState<T_ID, T_TYPE> GetState(T_ID iStateID) {
-		// Also changes the reported ID without switching the active state.
-		mCurrentID = iStateID;
 		return (mStateDictionary[iStateID]);
 	}
 

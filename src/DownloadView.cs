@@ -37,7 +37,7 @@ public class DownloadView : MonoBehaviour
 		IEnumerator downloadStart ()
 		{
 				yield return new WaitForSeconds (1);
-				mDLManager.downLoad (JSON_URL, FILE_PLATFORM_ANDROID);
+				mDLManager.downLoad (JSON_URL, Application.platform == RuntimePlatform.IPhonePlayer ? FILE_PLATFORM_IOS : FILE_PLATFORM_ANDROID);
 		}
 	
 		// Download Message Callback Function

@@ -13,6 +13,7 @@ public class FBPostPlugin : MonoBehaviour {
 
 	private bool BR_IsPostCompleted;    // 投稿完了フラグ.
 	private bool isInit;                // 初期化が終わっているかどうか.
+	private bool isLoginWaiting;        // ログインの結果待ち.
 	private float waitInterval = 1.0f;
 
 	/// <summary>
@@ -121,8 +122,8 @@ public class FBPostPlugin : MonoBehaviour {
 			Debug.Log("!isInit");
 			// 初期化が終わっていない場合.
 			CallFBInit();
-			// Waits a fixed second, not for OnInitComplete. If init or login is still pending, the
-			// check after BR_Check fails and the receiver gets false.
+			// Waits a fixed second, not for OnInitComplete. If init is still pending, the check
+			// after BR_Check fails and the receiver gets false.
 			yield return new WaitForSeconds(waitInterval);
 		}
 		// |--ログインの確認
@@ -131,6 +132,10 @@ public class FBPostPlugin : MonoBehaviour {
 			// ログインしていない場合.
 			CallFBLogin();
 			yield return new WaitForSeconds(waitInterval);
+			// The user may take longer over the login dialog: waits for LoginCallback.
+			while (isLoginWaiting) {
+				yield return new WaitForSeconds(waitInterval);
+			}
 		}
 	}
 
@@ -188,6 +193,7 @@ public class FBPostPlugin : MonoBehaviour {
 	private void CallFBLogin()
 	{
 		Debug.Log ("CallFBLogin");
+		isLoginWaiting = true;
 		FB.Login("email,publish_actions", LoginCallback);
 	}
 
@@ -199,6 +205,7 @@ public class FBPostPlugin : MonoBehaviour {
 	// ログイン後の処理
 	private void LoginCallback(FBResult result)
 	{
+		isLoginWaiting = false;
 		if (result.Error != null)
 		{
 			LoginCanceling();

@@ -57,8 +57,9 @@ public class GimmickManager : SingletonMonoBehaviour<GimmickManager>
             return false;
         }
 
-        // The result of the slot's use call decides whether the key check passes.
-        return mMenu_ItemSlot.useSelectItem();
+        // With the delete flag on, the slot's use call decides whether the key check passes; with it
+        // off the selected item is kept.
+        return !iIsKeyItemDelete || mMenu_ItemSlot.useSelectItem();
     }
 
     #endregion

@@ -70,7 +70,7 @@ public class Gimmick_Move : GimmickController_Base
                 isMoving = true;
                 // The move takes 0.5 s. oncomplete calls moveComplete on this object to clear
                 // isMoving.
-                iTween.MoveTo(useObj, iTween.Hash("x", startPoint.x, "y", startPoint.y, "z", startPoint.z, "time", 0.5f, "easetype", iTween.EaseType.linear, "oncomplete", "moveComplete", "oncompletetarget", this.gameObject));
+                iTween.MoveTo(useObj, iTween.Hash("x", startPoint.x, "y", startPoint.y, "z", startPoint.z, "islocal", true, "time", 0.5f, "easetype", iTween.EaseType.linear, "oncomplete", "moveComplete", "oncompletetarget", this.gameObject));
    
             }
             moveFlg = false;
@@ -85,7 +85,7 @@ public class Gimmick_Move : GimmickController_Base
             else
             {
                 isMoving = true;
-                iTween.MoveTo(useObj, iTween.Hash("x", movePoint.x, "y", movePoint.y, "z", movePoint.z, "time", 0.5f, "easetype", iTween.EaseType.linear, "oncomplete", "moveComplete", "oncompletetarget", this.gameObject));
+                iTween.MoveTo(useObj, iTween.Hash("x", movePoint.x, "y", movePoint.y, "z", movePoint.z, "islocal", true, "time", 0.5f, "easetype", iTween.EaseType.linear, "oncomplete", "moveComplete", "oncompletetarget", this.gameObject));
 
             }
             moveFlg = true;

@@ -72,9 +72,9 @@ public class Gimmick_WaitTimer : GimmickController_Base
 		}
 
 
-		// The timer starts only when every checked gimmick is finished; checkFlg records that it
-		// started.
-		if (count == checkGimmickID.Length) {
+		// The timer starts only when every checked gimmick is finished, and only once; checkFlg
+		// records that it started.
+		if (count == checkGimmickID.Length && !checkFlg) {
 			checkFlg = true;
 			StartCoroutine(checkWaitDestroy());
 		}

@@ -54,6 +54,10 @@ public class ItemSlot : MonoBehaviour,IIdentifiable<int> {
 		// Putting an item in a slot also unlocks it, which makes it usable.
 		iItem.setUnLock(true);
 		
+		// A forced item replaces the icon of the one that was here.
+		if(this.mIcon != null){
+			Destroy(this.mIcon.gameObject);
+		}
 		this.setItemIcon(iItem);
 		
 		return true;

@@ -238,8 +238,11 @@ public class LoadImage : SingletonMonoBehaviour<LoadImage> {
 			fileList.Remove (fileList [0]);
 			yield return null;
 		}
-		// Clearing StopLoad lets the sequential load in SetImage continue.
-		StopLoad = false;
+		// Clearing StopLoad lets the sequential load in SetImage continue, unless a download failed
+		// (which clears GetImageDownload).
+		if (GetImageDownload) {
+			StopLoad = false;
+		}
 	}
 
 	public void Update(){

@@ -205,7 +205,7 @@ public class Menu_ItemSlot : BRMenu, ISaveLoad
 			Debug.Log ("Slot is already used");
 			return;
 		}
-		iSlot.setItem (iItem);
+		iSlot.setItem (iItem, iForce);
 		AnalyticsWrapper.analyticsTrackEvent (iItem.getStringID (), "ADD ITEM", string.Empty, 0);
 	}
 
@@ -382,7 +382,7 @@ public class Menu_ItemSlot : BRMenu, ISaveLoad
 			Debug.Log ("Slot is already used");
 			return;
 		}
-		iSlot.setItem (iItem);
+		iSlot.setItem (iItem, iForce);
 	}
 	
 	private void setItem_AcquisitionOrderMode (string iItemID)
@@ -460,7 +460,8 @@ public class Menu_ItemSlot : BRMenu, ISaveLoad
 	private void OnDestroy ()
 	{
 		SaveData _saveData = SingletonMonoBehaviour<SaveData>.GetInstance ();
-		if (_saveData) {
+		// A duplicate bar that destroyed itself leaves the first bar's registration in place.
+		if (_saveData && sInstance == this) {
 			// SaveData may already be gone at teardown, so it is checked before unregistering.
 			_saveData.removeRegister (SAVE_KEY);
 		}

@@ -158,6 +158,10 @@ public class ItemsTest : GameTest
 		Assert.Equal("About Key", text());
 		Assert.Null(find("Pickup"));
 		Assert.True(finished(1));
+
+		// A second bar destroys itself and leaves the first one saved.
+		new GameObject("Menu_ItemSlot").AddComponent<Menu_ItemSlot>();
+		EngineHost.Frame();
 		restart(lViews);
 		Assert.Null(find("Pickup"));
 		Assert.Equal("Key,-,-,-", bar());
@@ -171,6 +175,7 @@ public class ItemsTest : GameTest
 		Gimmick_GetItem_WithKeyItem lLocked = gimmick<Gimmick_GetItem_WithKeyItem>("Locked", 2, 200);
 		lLocked.getItemID = CLENER;
 		lLocked.keyItemID = "Key";
+		lLocked.deleteKeyItem = true;
 		lLocked.usedItem = SEList.OPEN_DOOR;
 		lLocked.unUsedItem = SEList.LOCKED_DOOR;
 		mScene.build();
@@ -206,6 +211,7 @@ public class ItemsTest : GameTest
 			lWait.getItemID = i == 0 ? WRAP : CLENER;
 			lWait.keyItemID = lKeys[i];
 			lWait.WaitTimer = 1;
+			lWait.deleteKeyItem = true;
 		}
 		mScene.build();
 		tapSlot(1);
@@ -246,6 +252,12 @@ public class ItemsTest : GameTest
 		Assert.Null(shown());
 		Assert.Null(text());
 		Assert.False(frame().activeSelf);
+
+		// A forced item replaces the one in its slot.
+		mScene.itemSlot.addItem("Clener", 1);
+		EngineHost.Frame();
+		Assert.Equal("Clener,Wrap,-,-", bar());
+		Assert.Single(mScene.itemSlot.getItemSlot(1).iconLocator.GetComponentsInChildren<UI_ItemIcon>());
 	}
 
 	[Fact]
@@ -459,7 +471,8 @@ public class ItemsTest : GameTest
 		Assert.Null(find("LIGHT_OFF_CURTAIN_OFF"));
 		Assert.Equal("Key,-,-,-", bar());
 		tapSlot(1);
-		tap(find("Exit"));
+		MainScene.tap(find("Exit"));
+		Assert.Equal("Key,-,-,-", bar());
 		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedLevels.Count > 0, 2));
 		Assert.Equal("ENDING", EngineHost.LoadedLevels[0]);
 	}

@@ -382,6 +382,8 @@ public class ReactingGimmicksTest : GameTest
 		lHint.time = 1;
 		lHint.changeViewSE = SEList.TAP;
 		mScene.build();
+		// The view stands off the world origin; the movers keep to local positions.
+		obj(2).transform.parent.position = new Vector3(0, 50, 0);
 
 		tap(1);
 		Assert.Equal(100f, obj(1).transform.localPosition.y);

@@ -72,10 +72,11 @@ public class ServicesTest : GameTest
 		Assert.StartsWith("#", lTweet[1]);
 		Assert.StartsWith("https://play.google.com/store/apps/details?id=", lTweet[2]);
 
-		// Init, login and the post each wait a second; then the menu hears of the success.
+		// Init waits a second, login waits for the user (1.5 s), then the post; the menu hears of the success.
+		AndroidFacebook.LoginSeconds = 1.5f;
 		string lLog = logOf(() => {
 			MainScene.tap(lFacebook);
-			EngineHost.Run(1.5f);
+			EngineHost.Run(2.5f);
 			Assert.Null(AndroidFacebook.LastFeed);
 			EngineHost.Run(1);
 		});

@@ -1,18 +1,20 @@
-// Stand-in for the Facebook SDK's Android implementation: logs each call, succeeds at once and records the last feed post.
+// Stand-in for the Facebook SDK's Android implementation: logs each call, succeeds and records the last feed post.
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace Facebook
 {
 	/// <summary>
-	/// Android Facebook without a device: init completes at once, login logs in, a feed post answers without
-	/// error. <see cref="LastFeed"/> keeps the last post's link, linkName and linkCaption; <see cref="FeedCount"/>
-	/// counts posts.
+	/// Android Facebook without a device: init completes at once, login logs in after <see cref="LoginSeconds"/>
+	/// (the user's time over the dialog, which a test sets), a feed post answers without error.
+	/// <see cref="LastFeed"/> keeps the last post's link, linkName and linkCaption; <see cref="FeedCount"/> counts posts.
 	/// </summary>
 	public class AndroidFacebook : MonoBehaviour, IFacebook
 	{
 		public static Dictionary<string, string> LastFeed;
 		public static int FeedCount;
+		public static float LoginSeconds;
 
 		public bool IsLoggedIn { get; private set; }
 
@@ -25,8 +27,14 @@ namespace Facebook
 		public void Login(string scope, FB.FacebookDelegate callback)
 		{
 			Debug.Log("AndroidFacebook.Login scope=" + scope);
+			StartCoroutine(login(callback));
+		}
+
+		private IEnumerator login(FB.FacebookDelegate iCallback)
+		{
+			yield return new WaitForSeconds(LoginSeconds);
 			IsLoggedIn = true;
-			callback(new FBResult(null));
+			iCallback(new FBResult(null));
 		}
 
 		public void Logout()
