@@ -54,9 +54,9 @@ public class ItemSlot : MonoBehaviour,IIdentifiable<int> {
 		// Putting an item in a slot also unlocks it, which makes it usable.
 		iItem.setUnLock(true);
 		
-		// A forced item replaces the icon of the one that was here.
+		// A forced item takes the place of the one that was here, which counts no use.
 		if(this.mIcon != null){
-			Destroy(this.mIcon.gameObject);
+			this.removeItem(false);
 		}
 		this.setItemIcon(iItem);
 		
