@@ -25,7 +25,7 @@ public class ViewerManagerState_INPUT : ViewerManager_Core
 	public override void Enter()
 	{
 		if(!mInputManager) mInputManager = BRInputManager.GetInstance();
-		if ((bool)ViewerManager.GetInstance().getFrontViewer().getCurrentView())
+		if (ViewerManager.GetInstance().getFrontViewer().getCurrentView())
 		{
 			GetThis().guide_SwipeDown.SetActive(ViewerManager.GetInstance().getFrontViewer().getCurrentView().getView().isFlickPrev());
 		}
