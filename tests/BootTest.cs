@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 1: company logo, project logo, then the title.
+/// Company logo, project logo, then the title.
 /// </summary>
 public class BootTest : GameTest
 {

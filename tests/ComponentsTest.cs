@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 28: the small components, each doing what its code says.
+/// The small components, each doing what its code says.
 /// </summary>
 public class ComponentsTest : GameTest
 {

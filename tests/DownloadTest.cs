@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 4 and 5: the first-run download of the game images, and the images put on rooms, items and the ending.
+/// The first-run download of the game images, and the images put on rooms, items and the ending.
 /// </summary>
 public class DownloadTest : GameTest
 {

@@ -6,7 +6,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 21 (game over), 22 (escape, ending, review prompt) and 23 (home button, system menu).
+/// Game over; escape, the ending and the review prompt; the home button and the system menu.
 /// </summary>
 public class EndingTest : GameTest
 {

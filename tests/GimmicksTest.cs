@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 12 to 15: open/close gimmicks, code locks, the panel puzzle and the TV, from taps.
+/// Open/close gimmicks, code locks, the panel puzzle and the TV, from taps.
 /// </summary>
 public class GimmicksTest : GameTest
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 8 to 11: picking up items, the item bar and window, combining and splitting, using items on gimmicks.
+/// Picking up items, the item bar and window, combining and splitting, using items on gimmicks.
 /// </summary>
 public class ItemsTest : GameTest
 {

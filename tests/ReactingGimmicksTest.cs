@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 16 (counters, rotation, long press, timers), 17 (gimmicks that react to other gimmicks) and 18 (light and
-/// curtain), each in the first wall's view prefab and driven by taps through the touch input.
+/// Counters, rotation, long press and timers, gimmicks that react to other gimmicks, and light and curtain, each in
+/// the first wall's view prefab and driven by taps through the touch input.
 /// </summary>
 public class ReactingGimmicksTest : GameTest
 {

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 24 to 27: share, ads, the return reminder and sound.
+/// Share, ads, the return reminder and sound.
 /// </summary>
 public class ServicesTest : GameTest
 {

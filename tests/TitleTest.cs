@@ -4,7 +4,7 @@ using Xunit;
 using SaveData = SharedWisePreference;
 
 /// <summary>
-/// Jobs 2, 3, 19 and 20: the title, a new game, save and continue, and the play timer.
+/// The title, a new game, save and continue, and the play timer.
 /// </summary>
 public class TitleTest : GameTest
 {

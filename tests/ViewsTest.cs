@@ -5,7 +5,7 @@ using Xunit;
 using M = MainScene;
 
 /// <summary>
-/// Jobs 6 and 7: moving between views by flicks, and the gimmicks that change views.
+/// Moving between views by flicks, and the gimmicks that change views.
 /// </summary>
 public class ViewsTest : GameTest
 {
