@@ -17,7 +17,7 @@ public class ReactingGimmicksTest : GameTest
 
 	private void ids(int iCount)
 	{
-		mScene.gimmicks = () => { Gimmick[] l = new Gimmick[iCount]; for (int i = 0; i < iCount; i++) l[i] = MainScene.gimmick(i + 1); return l; };
+		mScene.gimmicks = () => { Gimmick[] lGimmicks = new Gimmick[iCount]; for (int i = 0; i < iCount; i++) lGimmicks[i] = MainScene.gimmick(i + 1); return lGimmicks; };
 	}
 
 	private static T add<T>(int iID, float iX, float iY) where T : GimmickController_Base
@@ -25,7 +25,7 @@ public class ReactingGimmicksTest : GameTest
 		return MainScene.addGimmick<T>("Wall_1", "G" + iID, iID, new Vector3(iX, iY, 0));
 	}
 
-	private static Gimmick g(int iID)
+	private static Gimmick gimmick(int iID)
 	{
 		return Gimmicks.GetInstance().GetGimmick(iID);
 	}
@@ -33,8 +33,8 @@ public class ReactingGimmicksTest : GameTest
 	/// <summary>The gimmick object of that ID in the view now shown (also when hidden); null when gone.</summary>
 	private GameObject obj(int iID)
 	{
-		Transform l = mScene.viewerManager.getFrontViewer().getCurrentView().transform.Find("G" + iID);
-		return l ? l.gameObject : null;
+		Transform lObject = mScene.viewerManager.getFrontViewer().getCurrentView().transform.Find("G" + iID);
+		return lObject ? lObject.gameObject : null;
 	}
 
 	private void tap(int iID, int iTimes = 1)
@@ -56,17 +56,17 @@ public class ReactingGimmicksTest : GameTest
 	/// <summary>A one-shot mover: the button whose tap finishes its own gimmick.</summary>
 	private static Gimmick_Move button(int iID, float iX, float iY)
 	{
-		Gimmick_Move l = add<Gimmick_Move>(iID, iX, iY);
-		l.loopFlg = false;
-		l.startPoint = l.movePoint = l.transform.localPosition;
-		return l;
+		Gimmick_Move lButton = add<Gimmick_Move>(iID, iX, iY);
+		lButton.loopFlg = false;
+		lButton.startPoint = lButton.movePoint = lButton.transform.localPosition;
+		return lButton;
 	}
 
 	private static Sprite[] sprites(int iCount)
 	{
-		Sprite[] l = new Sprite[iCount];
-		for (int i = 0; i < iCount; i++) l[i] = Resources.Load<Sprite>("Numbers/" + i);
-		return l;
+		Sprite[] lSprites = new Sprite[iCount];
+		for (int i = 0; i < iCount; i++) lSprites[i] = Resources.Load<Sprite>("Numbers/" + i);
+		return lSprites;
 	}
 
 	/// <summary>Leaves MAIN the way the game does (saved), and loads it again.</summary>
@@ -139,23 +139,23 @@ public class ReactingGimmicksTest : GameTest
 
 		tap(2, 3);
 		tap(3);
-		Assert.True(g(4).isFinish());
+		Assert.True(gimmick(4).isFinish());
 		Assert.Equal("2", obj(4).GetComponent<SpriteRenderer>().sprite.name);
-		Assert.False(g(2).isFinish());
+		Assert.False(gimmick(2).isFinish());
 
 		tap(5, 2);
-		Assert.True(g(5).isFinish());
+		Assert.True(gimmick(5).isFinish());
 		Assert.Equal(180f, obj(5).transform.localEulerAngles.z, 2);
 		Assert.Equal(2, count("ROTATE"));
 
 		Assert.False(obj(7).activeSelf);
 		hold(6, 1.2f);
-		Assert.True(g(6).isFinish() && obj(7).activeSelf && obj(8).activeSelf);
+		Assert.True(gimmick(6).isFinish() && obj(7).activeSelf && obj(8).activeSelf);
 
 		EngineHost.Run(0.6f);
-		Assert.False(g(9).isFinish());
+		Assert.False(gimmick(9).isFinish());
 		EngineHost.Run(0.4f);
-		Assert.True(g(9).isFinish());
+		Assert.True(gimmick(9).isFinish());
 		Assert.Contains("OPEN_DOOR", EngineHost.AudioLog);
 	}
 
@@ -185,7 +185,7 @@ public class ReactingGimmicksTest : GameTest
 		Assert.True(obj(4).activeSelf);
 		Assert.Null(obj(5));
 		Assert.Null(obj(50));
-		Assert.True(g(5).isFinish());
+		Assert.True(gimmick(5).isFinish());
 		Assert.Equal(1, count("BREAK_ICE"));
 		tap(7);
 		Assert.Null(obj(6));
@@ -253,7 +253,7 @@ public class ReactingGimmicksTest : GameTest
 		Assert.Contains("TAP", EngineHost.AudioLog);
 		pickAndSelect(3, 1);
 		tap(2);
-		Assert.True(g(2).isFinish());
+		Assert.True(gimmick(2).isFinish());
 		Assert.Null(obj(2));
 		Assert.Null(mScene.itemSlot.getItemSlot(1).getItem());
 		shown(lLooks, BrightnessState.LIGHT_ON_CURTAIN_ON);
@@ -301,31 +301,31 @@ public class ReactingGimmicksTest : GameTest
 		mScene.build();
 
 		tap(3);
-		Assert.True(g(4).isFinish() && sprite(4) == "2");
+		Assert.True(gimmick(4).isFinish() && sprite(4) == "2");
 		tap(2);
-		Assert.True(!g(4).isFinish() && sprite(4) == "0");
+		Assert.True(!gimmick(4).isFinish() && sprite(4) == "0");
 		tap(5, 2);
-		Assert.False(g(5).isFinish());
+		Assert.False(gimmick(5).isFinish());
 		tap(5, 2);
-		Assert.True(g(5).isFinish());
+		Assert.True(gimmick(5).isFinish());
 		Assert.Equal(240f, obj(5).transform.localEulerAngles.z, 2);
 		tap(3);
 		tap(3);
 		comeBack();
-		Assert.False(g(4).isFinish() || g(5).isFinish());
+		Assert.False(gimmick(4).isFinish() || gimmick(5).isFinish());
 
 		tap(2, 2);
 		tap(5);
 		tap(6);
 		tap(5);
-		Assert.True(g(4).isFinish() && g(5).isFinish());
+		Assert.True(gimmick(4).isFinish() && gimmick(5).isFinish());
 		tap(1);
 		tap(3);
 		tap(5);
-		Assert.True(g(4).isFinish() && sprite(4) == "2");
+		Assert.True(gimmick(4).isFinish() && sprite(4) == "2");
 		Assert.Equal(120f, obj(5).transform.localEulerAngles.z, 2);
 		comeBack();
-		Assert.True(g(4).isFinish() && g(5).isFinish());
+		Assert.True(gimmick(4).isFinish() && gimmick(5).isFinish());
 	}
 
 	[Fact]
@@ -347,7 +347,7 @@ public class ReactingGimmicksTest : GameTest
 		mScene.build();
 
 		hold(1, 0.7f);
-		Assert.False(g(1).isFinish() || g(2).isFinish() || obj(3).activeSelf);
+		Assert.False(gimmick(1).isFinish() || gimmick(2).isFinish() || obj(3).activeSelf);
 		EngineHost.TouchDown(MainScene.screen(obj(1)));
 		EngineHost.Run(0.7f);
 		Assert.True(obj(2).activeSelf && obj(3).activeSelf);
@@ -355,12 +355,12 @@ public class ReactingGimmicksTest : GameTest
 		EngineHost.Run(1);
 		EngineHost.TouchUp();
 		EngineHost.Run(0.1f);
-		Assert.False(g(1).isFinish() || obj(2).activeSelf || obj(3).activeSelf);
+		Assert.False(gimmick(1).isFinish() || obj(2).activeSelf || obj(3).activeSelf);
 
 		hold(1, 1.2f);
-		Assert.True(g(1).isFinish() && obj(2).activeSelf && obj(3).activeSelf);
+		Assert.True(gimmick(1).isFinish() && obj(2).activeSelf && obj(3).activeSelf);
 		MainScene.flick(-300, 0);
-		Assert.True(g(4).isFinish());
+		Assert.True(gimmick(4).isFinish());
 		Assert.DoesNotContain("OPEN_DOOR", EngineHost.AudioLog);
 	}
 
@@ -371,11 +371,11 @@ public class ReactingGimmicksTest : GameTest
 		ids(4);
 		Gimmick_Move[] lMovers = { add<Gimmick_Move>(1, -200, 300), add<Gimmick_Move>(2, 0, 300), button(3, 200, 300) };
 		lMovers[1].quickMove = false;
-		foreach (Gimmick_Move l in lMovers) {
-			l.startPoint = l.transform.localPosition;
-			l.movePoint = l.startPoint + new Vector3(0, -200, 0);
-			l.MoveSe = SEList.CUSSION_UP;
-			l.ResetSe = SEList.CUSSION_DOWN;
+		foreach (Gimmick_Move lMover in lMovers) {
+			lMover.startPoint = lMover.transform.localPosition;
+			lMover.movePoint = lMover.startPoint + new Vector3(0, -200, 0);
+			lMover.MoveSe = SEList.CUSSION_UP;
+			lMover.ResetSe = SEList.CUSSION_DOWN;
 		}
 		Gimmick_hint lHint = add<Gimmick_hint>(4, 0, -100);
 		lHint.mSpriterenderer = lHint.gameObject.AddComponent<SpriteRenderer>();
