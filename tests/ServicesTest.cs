@@ -16,7 +16,7 @@ public class ServicesTest : GameTest
 	/// </summary>
 	private static void title()
 	{
-		PlayerPrefs.SetInt("AssetsDataVerB2", 1);
+		PlayerPrefs.SetInt(LoadImage.AssetData, 1);
 		scene(r => {
 			Menu_Title lMenu = MainScene.child(r, "Menu_Title", Vector3.zero).AddComponent<Menu_Title>();
 			lMenu.startButton = MainScene.child(lMenu.gameObject, "btn_start", Vector3.zero);

@@ -18,7 +18,7 @@ public class TitleTest : GameTest
 	/// </summary>
 	public TitleTest()
 	{
-		PlayerPrefs.SetInt("AssetsDataVerB2", 1);
+		PlayerPrefs.SetInt(LoadImage.AssetData, 1);
 		Directory.CreateDirectory(mDataPath + "/GameEnding");
 		foreach (string lName in new[] { "OpenDoor", "GameEnding", "StaffRoll" }) {
 			File.WriteAllText(mDataPath + "/GameEnding/" + lName, "STANDIN-BUNDLE\nSprite\n" + lName + "\n4 4\n");
@@ -203,7 +203,7 @@ public class TitleTest : GameTest
 	[Fact]
 	public void newGame()
 	{
-		PlayerPrefs.SetInt("ReviewCheck", 1);
+		PlayerPrefs.SetInt(ReviewView.ReviewCheck, 1);
 		main();
 		play(2);
 		tapToLoad(mHome, "TITLE");
@@ -221,8 +221,8 @@ public class TitleTest : GameTest
 		Assert.NotNull(GameObject.Find("Key"));
 		Assert.Null(slot(1));
 		Assert.InRange(timer(), 0, 0.1f);
-		Assert.Equal(1, PlayerPrefs.GetInt("AssetsDataVerB2"));
-		Assert.Equal(1, PlayerPrefs.GetInt("ReviewCheck"));
+		Assert.Equal(1, PlayerPrefs.GetInt(LoadImage.AssetData));
+		Assert.Equal(1, PlayerPrefs.GetInt(ReviewView.ReviewCheck));
 	}
 
 	[Fact]
