@@ -1,5 +1,4 @@
 // Stand-in for the Facebook SDK's FBResult: the answer a Facebook call gives its callback.
-/// <summary>The call's error (null when it succeeded).</summary>
 public class FBResult
 {
 	public FBResult(string error)
@@ -7,5 +6,6 @@ public class FBResult
 		Error = error;
 	}
 
+	/// <summary>The call's error (null when it succeeded).</summary>
 	public string Error { get; private set; }
 }
